@@ -1,0 +1,20 @@
+using Android.Content;
+using Android.OS;
+using Android.Provider;
+
+namespace Common.Resources.Common
+{
+    public static class GetDeviceIDHelper
+    { 
+        public static string GetDeviceID(ContentResolver myContentResolver)
+        {
+            string text = Build.Serial;
+            // Falls back to ANDROID_ID when the serial reports "unknown".
+            if (text == "unknown")
+            {
+                text = Settings.Secure.GetString(myContentResolver, Settings.Secure.AndroidId);
+            }
+            return text;
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using Common.Resources.Common;
+using Common.Resources.Business.FickleBarcode;
+using System.IO.Ports;
+
+namespace Common.Resources.Objects
+{
+    /// <summary>
+    /// Complaints are merged per article per day, with no mail flag, so the day's row is always
+    /// reused.
+    /// </summary>
+    public class HISTORY_ReclamationsArticles
+    {
+        /*DB ID */
+        private int ID;
+        private DateTime DateCreation;
+
+        private String IDDevice;
+        private String IDEmployee;
+        private String IDMainPos;
+        private String IDBadgingPos;
+        private ArticleCmd article_Cmd;
+        private int QTE;
+        private String Comment = "";
+
+        /* constructors */
+        public HISTORY_ReclamationsArticles(int ID, ArticleCmd article_Cmd, String IDMainPos, DateTime DateCreation, String IDDevice, int QTE, String comment)
+        {
+
+            this.ID = ID;
+
+            this.article_Cmd = article_Cmd;
+            this.IDMainPos = IDMainPos;
+            this.DateCreation = DateCreation;
+            this.IDDevice = IDDevice;
+            this.QTE = QTE;
+            this.Comment = comment;
+        }
+
+        public HISTORY_ReclamationsArticles( ArticleCmd article_Cmd, String IDMainPos, DateTime DateCreation, String IDDevice, int QTE, String comment)
+        {
+
+            this.article_Cmd = article_Cmd;
+            this.IDMainPos = IDMainPos;
+            this.DateCreation = DateCreation;
+            this.IDDevice = IDDevice;
+            this.QTE = QTE;
+            this.Comment = comment;
+
+        }
+
+
+
+        /* BEGIN : Méthods */
+        public override String ToString()
+        {
+
+            // Throws if the article is null, because only the save method checks for it.
+            return article_Cmd.GetLibelle() + " : " + QTE;
+        }
+
+        /// <summary>
+        /// Doubles single quotes for SQL literals. A null value becomes an empty string.
+        /// </summary>
+        private static String EscapeSql(String value)
+        {
+            return value == null ? "" : value.Replace("'", "''");
+        }
+
+        /* used for local history */
+        public Boolean FnSaveToDB()
+        {
+
+            // No article means no key, so the save is refused.
+            if (article_Cmd == null)
+            {
+
+                return false;
+            }
+
+            /* if already existing article ( between 2 dates ), simply add qte, 
+             * else create new entry */
+
+            if (SQLQuery.FnExecSelectCount("SELECT COUNT(*) FROM HISTORY_ReclamationsArticles WHERE " +
+                "DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND "
+                + "IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ") > 0)
+            {
+                // The match uses the day only, so the time part of DateCreation is ignored.
+                // int.Parse throws on a non-integer QTE.
+                int qteToAdd = int.Parse(SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT QTE FROM HISTORY_ReclamationsArticles WHERE DateCreation = '"
+                    + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; "));
+
+                qteToAdd += QTE;
+                string comment = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT Comment FROM HISTORY_ReclamationsArticles WHERE DateCreation = '"
+                    + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ");
+                // Comments accumulate with a space between them.
+                comment = comment + " " + this.Comment;
+                // The update path returns here and leaves ID untouched.
+                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_ReclamationsArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = '" + EscapeSql(comment) + "'  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ");
+            }
+
+
+
+            int retValue = SQLQuery.FnExecInsertQueryREturnID("INSERT INTO `HISTORY_ReclamationsArticles` (`ID`, `IDArticleCmd`,   `DateCreation`,   `QTE`,   `IDPOS`, `IDDevice`, `Comment`) "
+    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE + "' , '" + EscapeSql(IDMainPos) + "', '" + EscapeSql(IDDevice) + "', '" + EscapeSql(Comment) + "');");
+
+            // -1 from the insert helper means failure. ID is only set on success.
+            if (retValue == -1) { return false; }
+            this.ID = retValue;
+            return true;
+
+
+        }
+        /* END : Méthods */
+
+    }
+}
