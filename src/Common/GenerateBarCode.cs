@@ -1,4 +1,3 @@
-using Android.Graphics;
 
 namespace Common.Resources.Common
 {

@@ -8,11 +8,11 @@ namespace Common.Resources.Managers
 {
     public static class EZH_Planning_Horaire_Manager
     {
-        public static void ResetHoursForWeekAndEmp(DateTime YYYYMMDD, employe emp)
+        public static void ResetHoursForWeekAndEmp(DateTime YYYYMMDD, Employee emp)
         {
             // Deletes slots that start after midnight of the given day and stop before midnight
             // seven days later, so a slot starting exactly at 00:00:00 of that day is kept.
-            SQLQuery.FnExecDeleteQuery("DELETE FROM `EZH_Planning_Horaire` WHERE `EZH_Planning_Horaire`.`DateTimeStart` > '" + YYYYMMDD.ToString("yyyy-MM-dd 00:00:00") + "' AND `EZH_Planning_Horaire`.`DateTimeStop` <'" + YYYYMMDD.AddDays(7).ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(emp.DBID) + "' ; ");
+            SQLQuery.FnExecDeleteQuery("DELETE FROM `EZH_Planning_Horaire` WHERE `EZH_Planning_Horaire`.`DateTimeStart` > '" + YYYYMMDD.ToString("yyyy-MM-dd 00:00:00") + "' AND `EZH_Planning_Horaire`.`DateTimeStop` <'" + YYYYMMDD.AddDays(7).ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ");
         }
 
         public static void ResetHoursForPeriodAndPOS(DateTime YYYYMMDDSta, DateTime YYYYMMDDSto, int IDMainPOS)
@@ -150,12 +150,12 @@ namespace Common.Resources.Managers
             return EZH_Planning_Horaire_Manager.listPlanningHoraire;
         }
 
-        public static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployee(DateTime from, DateTime to, employe emp)
+        public static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployee(DateTime from, DateTime to, Employee emp)
         {
             // Bare dates compare as midnight, so slots stopping later on the to date are not
             // counted despite the method name. The '.' is replaced by ',' so the sum parses under
             // a comma-decimal culture.
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(emp.DBID) + "' ; ").Replace(".", ",");
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ").Replace(".", ",");
             // SUM over no rows yields an empty result, which is reported as 0.
             if (text == "")
             {
@@ -169,9 +169,9 @@ namespace Common.Resources.Managers
             SQLQuery.FnExecDeleteQuery("DELETE FROM `EZH_Planning_Horaire`  ; ");
         }
 
-        internal static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(DateTime dateStart, DateTime dateStop, employe employe, int POS)
+        internal static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(DateTime dateStart, DateTime dateStop, Employee employe, int POS)
         {
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:01") + "' AND DBIDEmp='" + EscapeSqlValue(employe.DBID) + "' AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:01") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
             if (text == "")
             {
                 return 0f;
@@ -179,10 +179,10 @@ namespace Common.Resources.Managers
             return float.Parse(text);
         }
 
-        internal static float GetTotalHoursHSHWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(DateTime dateStart, DateTime dateStop, employe employe, int POS)
+        internal static float GetTotalHoursHSHWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(DateTime dateStart, DateTime dateStop, Employee employe, int POS)
         {
             // Only slots flagged HSHHours='1' are summed.
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE HSHHours='1' AND    DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:01") + "' AND DBIDEmp='" + EscapeSqlValue(employe.DBID) + "' AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE HSHHours='1' AND    DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:01") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
             if (text == "")
             {
                 return 0f;

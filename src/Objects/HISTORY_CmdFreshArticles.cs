@@ -1,6 +1,5 @@
 using System;
 using Common.Resources.Common;
-using Common.Resources.Business.FickleBarcode;
 using System.IO.Ports;
 
 namespace Common.Resources.Objects

@@ -1,8 +1,6 @@
 using System;
 using Common.Resources.Common;
-using Common.Resources.Business.FickleBarcode;
 using System.IO.Ports;
-using Android.Graphics;
 
 namespace Common.Resources.Objects
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO.Ports;
 using Common.Resources.Common;
-using Common.Resources.Business.FickleBarcode;
-using Common.Resources.Business.ZplTag;
 
 namespace Common.Resources.Objects
 {

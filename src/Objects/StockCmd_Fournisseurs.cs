@@ -1,8 +1,6 @@
 using System;
 using System.IO.Ports;
 using Common.Resources.Common;
-using Common.Resources.Business.FickleBarcode;
-using Common.Resources.Business.ZplTag;
 
 namespace Common.Resources.Objects
 {
