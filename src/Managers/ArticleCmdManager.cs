@@ -293,10 +293,8 @@ namespace Common.Resources.Managers
         public static ArticleCmd GetNextArticleForPOSWithoutStock(int CurrentOrder, string IDMainPOS, string currentDBID)
         {
 
-            // Only ten columns come back, with no Reference. GetArticle reads index 10, so this
-            // result does not fit its parser.
             return GetArticle(SQLQuery.FnExecSelectQuery("SELECT Article_cmd.ID, Article_cmd.IDArticle ,IDMainPos, Libelle, Ordre, StockMin, Arrondis,  " +
-                    " POS.LongName, DLC, Article_cmd.PrixAchat " +
+                    " POS.LongName, DLC, Article_cmd.PrixAchat, Article_cmd.Reference " +
                 " FROM Article_cmd," +
                 " POS WHERE POS.ID=Article_cmd.IDMainPos " +
                 "AND Article_cmd.Ordre>='" + CurrentOrder.ToString() + "' AND Article_cmd.ID<>'" + EscapeSqlValue(currentDBID) + "' " +
@@ -315,9 +313,8 @@ namespace Common.Resources.Managers
 
 
 
-            // Ten columns with no Reference, the same mismatch with GetArticle's index 10.
             return GetArticle(SQLQuery.FnExecSelectQuery("SELECT Article_cmd.ID, Article_cmd.IDArticle ,IDMainPos, Libelle, Ordre, StockMin, Arrondis, " +
-                    " POS.LongName, DLC, Article_cmd.PrixAchat" +
+                    " POS.LongName, DLC, Article_cmd.PrixAchat, Article_cmd.Reference" +
                 " FROM Article_cmd," +
                 " POS WHERE POS.ID=Article_cmd.IDMainPos " +
                 "AND Article_cmd.Ordre>'" + CurrentOrder.ToString() + "' " +
@@ -336,7 +333,7 @@ namespace Common.Resources.Managers
         {
 
             return GetArticle(SQLQuery.FnExecSelectQuery("SELECT Article_cmd.ID, Article_cmd.IDArticle, IDMainPos, Libelle, Ordre, StockMin, Arrondis,  " +
-                    " POS.LongName, DLC, Article_cmd.PrixAchat" +
+                    " POS.LongName, DLC, Article_cmd.PrixAchat, Article_cmd.Reference" +
                 " FROM Article_cmd," +
                 " POS WHERE POS.ID=Article_cmd.IDMainPos " +
                 "  AND Article_cmd.IDMainPOS='" + EscapeSqlValue(IDMainPOS) + "' " +
@@ -351,7 +348,7 @@ namespace Common.Resources.Managers
             // Today's date uses yyyy-MM-dd so it compares as text with DateCreation. The device
             // clock decides what counts as today.
             return GetArticle(SQLQuery.FnExecSelectQuery("SELECT Article_cmd.ID, Article_cmd.IDArticle, IDMainPos, Libelle, Ordre, StockMin, Arrondis,  " +
-                    " POS.LongName, DLC, Article_cmd.PrixAchat" +
+                    " POS.LongName, DLC, Article_cmd.PrixAchat, Article_cmd.Reference" +
                 " FROM Article_cmd," +
                 " POS WHERE POS.ID=Article_cmd.IDMainPos " +
                 "  AND Article_cmd.IDMainPOS='" + EscapeSqlValue(IDMainPOS) + "' " +
@@ -399,7 +396,8 @@ namespace Common.Resources.Managers
             }
             theObject.setPrix(PRIX_ACHAT);
 
-            theObject.setRefererence(hayStack.Split('|')[10]);
+            // The result ends with the row's ";", which is not part of the reference.
+            theObject.setRefererence(hayStack.Split('|')[10].TrimEnd(';'));
 
 
             // Adds today's history record; it is null when no stock was entered today.
@@ -656,8 +654,12 @@ namespace Common.Resources.Managers
 
             String stockDB = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT NombreACommander FROM HISTORY_article_cmd WHERE IDArticleCmd='"+EscapeSqlValue(DBIDCmd)+ "' AND DateCreation='" + day.ToString("yyyy-MM-dd") + "' ;");
 
+            if (stockDB == "")
+            {
+                return 0;
+            }
 
-            return 99;
+            return int.Parse(stockDB);
           
         }
 
@@ -670,7 +672,7 @@ namespace Common.Resources.Managers
         {
 
             return GetArticle(SQLQuery.FnExecSelectQuery("SELECT Article_cmd.ID, Article_cmd.IDArticle ,IDMainPos, Libelle, Ordre, StockMin, Arrondis,  " +
-                        " POS.LongName, DLC, Article_cmd.PrixAchat" +
+                        " POS.LongName, DLC, Article_cmd.PrixAchat, Article_cmd.Reference" +
                 " FROM Article_cmd," +
                 " POS WHERE POS.ID=Article_cmd.IDMainPos " +
                 "AND Article_cmd.Ordre<'" + CurrentOrder.ToString() + "' " +
@@ -687,7 +689,7 @@ namespace Common.Resources.Managers
 
 
             return GetArticle(SQLQuery.FnExecSelectQuery("SELECT Article_cmd.ID, Article_cmd.IDArticle ,IDMainPos, Libelle, Ordre, StockMin, Arrondis,  " +
-                        " POS.LongName , DLC, Article_cmd.PrixAchat FROM Article_cmd, POS WHERE POS.ID=Article_cmd.IDMainPos " +
+                        " POS.LongName , DLC, Article_cmd.PrixAchat, Article_cmd.Reference FROM Article_cmd, POS WHERE POS.ID=Article_cmd.IDMainPos " +
                 "AND Article_cmd.Ordre<'" + CurrentOrder.ToString() + "' " +
                 "  AND Article_cmd.IDMainPOS='" + EscapeSqlValue(IDMainPOS) + "' " +
                 " AND Article_cmd.Active='1' " +
