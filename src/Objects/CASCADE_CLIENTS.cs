@@ -6,11 +6,10 @@ namespace Common.Resources.Objects
     {
         private String ID;
         private String NomClient;
-        /// <summary>
-        /// This overload ignores all its arguments and leaves ID and NomClient null.
-        /// </summary>
         public CASCADE_CLIENTS(String ID, String NomClient, String adresse, String email, String Telephone, String TVA)
         {
+            this.ID = ID;
+            this.NomClient = NomClient;
         }
 
         public CASCADE_CLIENTS(String ID, String NomClient)
