@@ -55,6 +55,7 @@ namespace Common.Resources.Common
 
         public static void SendTexttoPrinter(string ZPLString, string hostName)
         {
+            SendZPLToPrinter.SendZPLtoPrinter(ZPLString, hostName);
         }
 
         private static int port = 9100;

@@ -61,17 +61,17 @@ namespace Common.Resources.Objects
             string IDTracingRetteLot2Temp = IDTracingRetteLot2;
             string IDTracingRetteLot3Temp = IDTracingRetteLot3;
 
-            if (IDTracingRetteLotTemp == null)
+            if (IDTracingRetteLotTemp == null || IDTracingRetteLotTemp == "")
             {
                 IDTracingRetteLotTemp = "NULL";
             }
 
-            if (IDTracingRetteLot2Temp == null)
+            if (IDTracingRetteLot2Temp == null || IDTracingRetteLot2Temp == "")
             {
                 IDTracingRetteLot2Temp = "NULL";
             }
 
-            if (IDTracingRetteLot3Temp == null)
+            if (IDTracingRetteLot3Temp == null || IDTracingRetteLot3Temp == "")
             {
                 IDTracingRetteLot3Temp = "NULL";
             }
