@@ -108,9 +108,7 @@ namespace Common.Resources.Managers
             for (int i = 0; i < num; i++)
             {
                 EZH_Planning_Horaire ezh_Planning_Horaire = new EZH_Planning_Horaire(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[0], text.Split(new char[]{';'})[i].Split(new char[]{'|'})[1], TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[2]), TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[3]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[4]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[5]), text.Split(new char[]{';'})[i].Split(new char[]{'|'})[6], myBoolParser.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[7]));
-                // float.Parse uses the current culture, so the decimal separator in Rate must
-                // match it.
-                ezh_Planning_Horaire.rate = float.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[8]);
+                ezh_Planning_Horaire.rate = float.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[8].Replace(".", ","));
                 EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(ezh_Planning_Horaire);
             }
             return EZH_Planning_Horaire_Manager.listPlanningHoraire;
@@ -152,10 +150,8 @@ namespace Common.Resources.Managers
 
         public static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployee(DateTime from, DateTime to, Employee emp)
         {
-            // Bare dates compare as midnight, so slots stopping later on the to date are not
-            // counted despite the method name. The '.' is replaced by ',' so the sum parses under
-            // a comma-decimal culture.
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ").Replace(".", ",");
+            // The '.' is replaced by ',' so the sum parses under a comma-decimal culture.
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ").Replace(".", ",");
             // SUM over no rows yields an empty result, which is reported as 0.
             if (text == "")
             {
@@ -192,8 +188,7 @@ namespace Common.Resources.Managers
 
         internal static float GetTotalHoursWorkedForDaysPeriodInclusiveAndPOS(DateTime dateStart, DateTime dateStop, int POS)
         {
-            // Same midnight comparison on bare dates as the employee total.
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd") + "'  AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd") + "'  AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
             if (text == "")
             {
                 return 0f;
