@@ -29,7 +29,7 @@ namespace Common.Resources.Common
         /// </summary>
         public static string getPrinterHostNamePerPOSAndType(string posID, string type)
         {
-            return SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT HostName FROM PrinterMapping WHERE IDMainPOS=? AND TypePrinter=? ;", posID, type);
+            return posID == "" ? "" : SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT HostName FROM PrinterMapping WHERE IDMainPOS=? AND TypePrinter=? ;", posID, type);
         }
     }
 }

@@ -113,7 +113,7 @@ namespace Common.Resources.Common
                 return SolConst._ID_POS_WAVRE;
             }
             // Fallback: each outlet's GeoLocation holds comma-separated keywords tried against the
-            // address in ID order. Keywords are not lower-cased here.
+            // address in ID order, lower-cased as the address is.
             string text = SQLQuery.FnExecSelectQuery("SELECT ID, GeoLocation FROM POS  ORDER BY ID  ; ");
             string b = ";";
             int num = (text.Length - text.Replace(b, "").Length) / b.Length;
@@ -127,7 +127,7 @@ namespace Common.Resources.Common
                 int count = (geoLocation.Length - geoLocation.Replace(separator, "").Length) / separator.Length;
                 for (int k = 0; k < count; k++)
                 {
-                    string keyword = geoLocation.Split(new char[]{','})[k];
+                    string keyword = geoLocation.Split(new char[]{','})[k].ToLower();
                     // Empty keywords are skipped because every address contains "".
                     if (keyword != "" && address.Contains(keyword))
                     {

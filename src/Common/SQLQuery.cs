@@ -8,6 +8,7 @@ namespace Common.Resources.Common
     /// <summary>
     /// Runs SQL on the database, one connection per call. Rows come back as text: values joined by
     /// '|', each row followed by ';'. Values given after the SQL are bound in order to its '?'.
+    /// Callers write LIKE's '%' as "__%__" in the SQL text; it is turned into '%' before running.
     /// </summary>
     public static class SQLQuery
     {
@@ -22,7 +23,7 @@ namespace Common.Resources.Common
                 using (MySqlConnection connection = new MySqlConnection(settingMgr.getDBConnectionString()))
                 {
                     connection.Open();
-                    MySqlCommand command = new MySqlCommand(sql, connection);
+                    MySqlCommand command = new MySqlCommand(sql.Replace("__%__", "%"), connection);
                     foreach (object value in values)
                     {
                         command.Parameters.Add(new MySqlParameter { Value = value });

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Common.Resources.Common;
 using Common.Resources.Objects;
 
@@ -10,12 +11,11 @@ namespace Common.Resources.Managers
     public static class Article_cmd_Special_History_Manager
     {
         /// <summary>
-        /// Takes any object, which goes through ToString in the current culture, so a double may be
-        /// written with a comma.
+        /// Takes any object, written as text with a '.' decimal whatever the culture.
         /// </summary>
         private static string EscapeSqlValue(object value)
         {
-            return value == null ? null : value.ToString().Replace("'", "''");
+            return value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture).Replace("'", "''");
         }
 
         public static Boolean AddQTEToDB(Article_cmd_Special_History a_cmd_Special)

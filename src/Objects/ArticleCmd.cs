@@ -194,7 +194,7 @@ namespace Common.Resources.Objects
             }
             else
             {
-                aCommander = this.GetStockMin() + QTEPromo - this.HISTORY_ArticleCmd.GetnombreStock();
+                aCommander = Math.Round(this.GetStockMin() + QTEPromo - this.HISTORY_ArticleCmd.GetnombreStock(), 3);
 
 
                 // Arrondis is compared with the fractional part only, so a value of 0 rounds every
@@ -228,7 +228,7 @@ namespace Common.Resources.Objects
             }
             // Sums the quantities of all use-by batches; an empty batch list totals 0, which
             // passes only when stock is 0 or negative.
-            if (QTEDlcForTotal >= HISTORY_ArticleCmd.GetnombreStock())
+            if (Math.Round(QTEDlcForTotal, 3) >= HISTORY_ArticleCmd.GetnombreStock())
             {
                 return true;
             }
@@ -244,9 +244,7 @@ namespace Common.Resources.Objects
             {
                 QTEDlcForTotal += DLCHistoryWithQTE.getQTE();
             }
-            // Exact floating-point comparison, so fractional batch quantities that do not sum to
-            // the same binary value as the stock count as incomplete.
-            if (QTEDlcForTotal == HISTORY_ArticleCmd.GetnombreStock())
+            if (Math.Round(QTEDlcForTotal, 3) == HISTORY_ArticleCmd.GetnombreStock())
             {
                 return true;
             }

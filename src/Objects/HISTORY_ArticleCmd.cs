@@ -135,7 +135,7 @@ namespace Common.Resources.Objects
             string sqlRequest = "SELECT COUNT(*) FROM HISTORY_article_cmd WHERE DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + EscapeSqlString(IDArticle) + "'  ; ";
             if (SQLQuery.FnExecSelectCount(sqlRequest) > 0)
             {
-                sqlRequest = "UPDATE `HISTORY_article_cmd` SET `NombreStock` = '" + nombreStock.ToString().Replace(",", ".") + "', `NombreACommander` = '" + NombreCmd.ToString() + "' , `ValidEmployee` = '" + validEmp.ToString() + "' , `ValidBureau` = '0' , `CommentaireCmdNotOK` = '" + EscapeSqlString(this.CommentaireCmdNotOK) + "', `NombreACommanderPromo` = '" + this.QTEACommanderForPromo.ToString() + "' WHERE  `HISTORY_article_cmd`.`DateCreation` = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND `HISTORY_article_cmd`.`IDArticleCmd` = '" + EscapeSqlString(IDArticle) + "'   ; ";
+                sqlRequest = "UPDATE `HISTORY_article_cmd` SET `NombreStock` = '" + nombreStock.ToString().Replace(",", ".") + "', `NombreACommander` = '" + NombreCmd.ToString() + "' , `ValidEmployee` = '" + validEmp.ToString() + "' , `ValidBureau` = '0' , `CommentaireCmdNotOK` = '" + EscapeSqlString(this.CommentaireCmdNotOK) + "', `NombreACommanderPromo` = '" + this.QTEACommanderForPromo.ToString().Replace(",", ".") + "' WHERE  `HISTORY_article_cmd`.`DateCreation` = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND `HISTORY_article_cmd`.`IDArticleCmd` = '" + EscapeSqlString(IDArticle) + "'   ; ";
 
                 if (SQLQuery.FnExecUpdateQuery(sqlRequest))
                 {
@@ -171,10 +171,11 @@ namespace Common.Resources.Objects
 
 
 
-            sqlRequest = "INSERT INTO `HISTORY_article_cmd` (`ID`, `IDArticleCmd`, `IDEmployee`, `DateCreation`, `TimeCreation`,    `NombreStock`, `NombreACommander`,  `ValidBureau`, `ValidEmployee`,`IDMainPos`, `IDDevice`, `CommentaireCmdNotOK`, `NombreACommanderPromo` , `PrixAchatHistory` ) VALUES(NULL, '" + EscapeSqlString(articleCmd.GetDBID()) + "' , '" + EscapeSqlString(DeviceMappingManager.getEmployeeIDForDevice(IDDevice)) + "', '" + DateCreation.ToString("yyyy-MM_dd") + "', '" + TimeCreation.ToString("HH:mm:ss") + "', '" + nombreStock.ToString().Replace(",", ".") + "',   '" + NombreCmd.ToString() + "'   ,    '" + validBureau.ToString() + "' ,    '" + validEmp.ToString() + "'       ,    '" + EscapeSqlString(IDMainPos) + "', '" + EscapeSqlString(IDDevice) + "',  '" + EscapeSqlString(this.CommentaireCmdNotOK) + "',  '" + this.QTEACommanderForPromo + "',  '" + articleCmd.GetPrix().ToString().Replace(",", ".") + "'     );";
+            sqlRequest = "INSERT INTO `HISTORY_article_cmd` (`ID`, `IDArticleCmd`, `IDEmployee`, `DateCreation`, `TimeCreation`,    `NombreStock`, `NombreACommander`,  `ValidBureau`, `ValidEmployee`,`IDMainPos`, `IDDevice`, `CommentaireCmdNotOK`, `NombreACommanderPromo` , `PrixAchatHistory` ) VALUES(NULL, '" + EscapeSqlString(articleCmd.GetDBID()) + "' , '" + EscapeSqlString(DeviceMappingManager.getEmployeeIDForDevice(IDDevice)) + "', '" + DateCreation.ToString("yyyy-MM_dd") + "', '" + TimeCreation.ToString("HH:mm:ss") + "', '" + nombreStock.ToString().Replace(",", ".") + "',   '" + NombreCmd.ToString() + "'   ,    '" + validBureau.ToString() + "' ,    '" + validEmp.ToString() + "'       ,    '" + EscapeSqlString(IDMainPos) + "', '" + EscapeSqlString(IDDevice) + "',  '" + EscapeSqlString(this.CommentaireCmdNotOK) + "',  '" + this.QTEACommanderForPromo.ToString().Replace(",", ".") + "',  '" + articleCmd.GetPrix().ToString().Replace(",", ".") + "'     );";
             int ID = SQLQuery.FnExecInsertQueryREturnID(sqlRequest);
             if (ID > 0)
             {
+                this.ID = ID.ToString();
                 sqlRequest = "INSERT INTO `HISTORY_article_cmd_StockDLC` (`ID`, `DLC`, `Stock`, `IDHistoryArticleCmd`) VALUES ";
                 foreach (HISTORY_ArticleCmd_DLC HS in List_HISTORY_ArticleCmd_DLC)
                 {

@@ -37,19 +37,19 @@ namespace Common.Resources.Objects
 
         public void AddIDTracingLot(string idTracingLot)
         {
-            if(IDTracingRetteLot == "")
+            if(string.IsNullOrEmpty(IDTracingRetteLot))
             {
                 IDTracingRetteLot = idTracingLot;
                 return;
             }
 
-            if (IDTracingRetteLot2 == "")
+            if (string.IsNullOrEmpty(IDTracingRetteLot2))
             {
                 IDTracingRetteLot2 = idTracingLot;
                 return;
             }
 
-            if (IDTracingRetteLot3 == "")
+            if (string.IsNullOrEmpty(IDTracingRetteLot3))
             {
                 IDTracingRetteLot3 = idTracingLot;
                 return;

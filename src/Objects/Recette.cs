@@ -56,13 +56,12 @@ namespace Common.Resources.Objects
             {
                 return null;
             }
-            // The cursor moves forward even when it ends up past the end. A later call to previous
-            // steps back from there, not from the last element returned.
-            lastElementArticleReturned++;
-            if (lastElementArticleReturned >= listRecetteArticles.Count)
+            // At the end it returns null and leaves the cursor on the last element.
+            if (lastElementArticleReturned + 1 >= listRecetteArticles.Count)
             {
                 return null;
             }
+            lastElementArticleReturned++;
 
             return listRecetteArticles.ElementAt(lastElementArticleReturned);
         }

@@ -111,7 +111,7 @@ namespace Common.Resources.Objects
         public bool CheckIfArticleIsComplete(string IDArticle)
         {
 
-            if (getQTEArticleForArticleID(IDArticle) == GetQTEScannedInLotForArticle(IDArticle))
+            if (Math.Round(getQTEArticleForArticleID(IDArticle), 3) == Math.Round(GetQTEScannedInLotForArticle(IDArticle), 3))
             {
                 return true;
             }

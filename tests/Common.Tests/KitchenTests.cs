@@ -58,7 +58,7 @@ namespace Common.Tests
             Assert.Equal("Mayonnaise", sauce.getFirstRecetteArticle().ToString());
             Assert.Equal("Ketchup", sauce.getNextRecetteArticle().ToString());
             Assert.Null(sauce.getNextRecetteArticle());
-            Assert.Equal("Ketchup", sauce.getPreviousRecetteArticle().ToString());
+            Assert.Null(sauce.getNextRecetteArticle());
             Assert.Equal("Mayonnaise", sauce.getPreviousRecetteArticle().ToString());
             Assert.Null(sauce.getPreviousRecetteArticle());
             Assert.Equal(2.5, sauce.getQTEArticleForArticleID("10"));
@@ -75,6 +75,10 @@ namespace Common.Tests
             lot.AddTracingRecetteLotArticleFournDateForID(new TracingRecetteLotArticleFournDate("23", "5", "11", "9", 1, "2"));
             Assert.True(lot.CheckIfArticleIsComplete("10"));
             Assert.True(lot.CheckIfArticleIsComplete("11"));
+            sauce.addArticle(new RecetteArticle("3", "13", "2", 0.3, "Poivre"));
+            lot.AddTracingRecetteLotArticleFournDateForID(new TracingRecetteLotArticleFournDate("24", "5", "13", "9", 0.1, "3"));
+            lot.AddTracingRecetteLotArticleFournDateForID(new TracingRecetteLotArticleFournDate("25", "5", "13", "9", 0.2, "3"));
+            Assert.True(lot.CheckIfArticleIsComplete("13"));
 
             lot.AddTracingRecetteLotArticleFournDateForID(new TracingRecetteLotArticleFournDate("21", "5", "10", "9", 0.5, "1"));
             Assert.False(lot.CheckIfArticleIsComplete("10"));
@@ -95,13 +99,14 @@ namespace Common.Tests
         public void J16_OutletFromAnAddress()
         {
             TestDb.Load(new[] { "POS" },
-                "INSERT INTO POS (ID, LongName, GeoLocation) VALUES (30, 'Snack Circuit', 'stavelot,francorchamps'), (31, 'Snack Vide', '')");
+                "INSERT INTO POS (ID, LongName, GeoLocation) VALUES (30, 'Snack Circuit', 'stavelot,francorchamps'), (31, 'Snack Vide', ''), (32, 'Snack Fleurus', 'Fleurus')");
 
             Assert.Equal(SolConst._ID_POS_CHATELET, GeoLocalizationHelper.GetIDForAddress("Rue de Namur 5, 6200 Châtelet"));
             Assert.Equal(SolConst._ID_POS_NAMUR, GeoLocalizationHelper.GetIDForAddress("Rue Julie Billiard 3, 5000 NAMUR"));
             Assert.Equal(SolConst._ID_POS_LODELINSART, GeoLocalizationHelper.GetIDForAddress("Chaussée de Bruxelles 100, 6040 Jumet"));
             Assert.Equal(SolConst._ID_POS_SNACKTESTING, GeoLocalizationHelper.GetIDForAddress("Rue de Charleroi 2, 1470 Genappe"));
             Assert.Equal(30, GeoLocalizationHelper.GetIDForAddress("Route du Circuit 55, 4970 Francorchamps"));
+            Assert.Equal(32, GeoLocalizationHelper.GetIDForAddress("Rue de la Gare 1, 6220 Fleurus"));
             Assert.Equal(-1, GeoLocalizationHelper.GetIDForAddress("Rue Haute 1, 4000 Liège"));
         }
 

@@ -22,7 +22,7 @@ namespace Common.Tests
         {
             TestDb.Load(new[] { "DeviceMapping", "PrinterMapping" },
                 "INSERT INTO DeviceMapping (IDDevice, IDMainPOS, IDEmployee, TypeJournee) VALUES ('tab-1', 1, 7, '0'), ('tab-2', 2, 8, '1')",
-                "INSERT INTO PrinterMapping (IDMainPOS, TypePrinter, HostName) VALUES (1, '0', 'localhost'), (2, '1', 'localhost')");
+                "INSERT INTO PrinterMapping (IDMainPOS, TypePrinter, HostName) VALUES (0, '0', 'localhost'), (1, '0', 'localhost'), (2, '1', 'localhost')");
             LabelPrinter.Start();
         }
 
@@ -126,7 +126,10 @@ namespace Common.Tests
                 }
                 Assert.True(log.FnSaveToDB());
             }
-            Assert.Equal("5||;5|6|;5|6|9;5|6|9;", SQLQuery.FnExecSelectQuery("SELECT IDTracingRetteLot, IDTracingRetteLot2, IDTracingRetteLot3 FROM HISTORY_Etiquettes_article_produit_fini ORDER BY ID"));
+            HISTORY_Etiquettes_article_produit_fini withoutLots = new HISTORY_Etiquettes_article_produit_fini("8", "7", 1, "2", today.AddDays(3), today, time, "tab-2", null, null, null);
+            withoutLots.AddIDTracingLot("31");
+            Assert.True(withoutLots.FnSaveToDB());
+            Assert.Equal("5||;5|6|;5|6|9;5|6|9;31||;", SQLQuery.FnExecSelectQuery("SELECT IDTracingRetteLot, IDTracingRetteLot2, IDTracingRetteLot3 FROM HISTORY_Etiquettes_article_produit_fini ORDER BY ID"));
         }
 
         [Fact]

@@ -88,11 +88,11 @@ namespace Common.Tests
         {
             TestDb.Load(new[] { "Article_cmd_Special", "Article_cmd_Special_History" },
                 "INSERT INTO Article_cmd_Special (ID, PRIX_ACHAT) VALUES (1, 4.75), (2, 9)");
-            Article_cmd_Special_History purchase = new Article_cmd_Special_History(3, "1", "7", "tab-1", 1, "huile d'arachide");
+            Article_cmd_Special_History purchase = new Article_cmd_Special_History(1.5, "1", "7", "tab-1", 1, "huile d'arachide");
             purchase.IDArticle = "2";
 
             Assert.True(Article_cmd_Special_History_Manager.AddQTEToDB(purchase));
-            Assert.Equal("2|3|9.00|1|0|7|tab-1|1|huile d'arachide;",
+            Assert.Equal("2|1.5|9.00|1|0|7|tab-1|1|huile d'arachide;",
                 SQLQuery.FnExecSelectQuery("SELECT IDARTICLE, QTE_ACHAT, PRIX_ACHAT, IDMainPOS, ValidBureau, IDEmployee, IDDevice, TYPE_VALEUR, COMMENTAIRE FROM Article_cmd_Special_History"));
         }
 

@@ -81,6 +81,11 @@ namespace Common.Tests
             Assert.Equal(1, SQLQuery.FnExecSelectCount("SELECT COUNT(*) FROM HISTORY_article_cmd"));
             Assert.Equal("6|" + DateTime.Today.AddDays(5).ToString("yyyy-MM-dd") + " 00:00:00;", SQLQuery.FnExecSelectQuery("SELECT Stock, DLC FROM HISTORY_article_cmd_StockDLC"));
             Assert.Equal(4, ArticleCmdManager.GetQTEACommanderForArticleCmdAndDay("1", DateTime.Today));
+
+            // The first object corrected and saved again replaces the lots of its own row.
+            Assert.Equal("", article.HISTORY_ArticleCmd.UpdateDLCDate(DateTime.Today, 0, article.HISTORY_ArticleCmd.GetDLCDateQTE()[0].GetID()));
+            Count(article, 3.5, 0);
+            Assert.Equal("3.5|" + DateTime.Today.AddDays(4).ToString("yyyy-MM-dd") + " 00:00:00;", SQLQuery.FnExecSelectQuery("SELECT Stock, DLC FROM HISTORY_article_cmd_StockDLC"));
         }
 
         [Fact]
@@ -97,6 +102,10 @@ namespace Common.Tests
             Assert.Equal(new[] { "1" }, Ids(ArticleCmdManager.GetFilteredListArticleDepannageAsObjectsCmdForPOS("1", "es sur")));
             Assert.Empty(ArticleCmdManager.GetFilteredListArticleDepannageAsObjectsCmdForPOS("1", "andal"));
             Assert.Equal(new[] { "2" }, Ids(ArticleCmdManager.GetFilteredListArticleDepannageInternalAsObjectsCmdForPOS("1", "andal")));
+            Assert.Equal(new[] { "3" }, Ids(ArticleCmdManager.GetFilteredListArticleAsObjectsCmdForPOS("1", "Pain")));
+            Assert.Equal(new[] { "3" }, Ids(ArticleCmdManager.GetFilteredListFreshArticleAsObjectsCmdForPOS("1", "maison")));
+            Assert.Equal(new[] { "1" }, Ids(ArticleCmdManager.GetFilteredListArticleDepannageAsObjectsCmdForPOS("1", "Frites")));
+            Assert.Equal(new[] { "2" }, Ids(ArticleCmdManager.GetFilteredListArticleDepannageInternalAsObjectsCmdForPOS("1", "andalouse")));
             Assert.Empty(ArticleCmdManager.GetListArticleAsObjectsCmdForPOS("9"));
 
             ArticleCmd sauce = ArticleCmdManager.GetListArticleAsObjectsCmdForPOS("1")[1];
@@ -127,6 +136,9 @@ namespace Common.Tests
             article.SetHISTORY_ArticleCmd(new HISTORY_ArticleCmd(article.GetDBID(), DateTime.Today));
             Count(article, 8, promo);
             Assert.Equal(6, ArticleCmdManager.GetQTEACommanderForArticleCmdAndDay("1", DateTime.Today));
+            Assert.Equal(3.5, ArticleCmdManager.GetARticleCmdForID(1).HISTORY_ArticleCmd.GetQTEACommanderForPromo());
+            Count(article, 8, promo);
+            Assert.Equal("3.5;", SQLQuery.FnExecSelectQuery("SELECT NombreACommanderPromo FROM HISTORY_article_cmd"));
         }
 
         [Fact]
@@ -142,6 +154,11 @@ namespace Common.Tests
             article.HISTORY_ArticleCmd.SetnombreStock(7.4);
             Assert.Equal(3, article.CalculateACommanderForStockV3(0));
             Assert.Equal(3, article.HISTORY_ArticleCmd.GetAcommander());
+
+            ArticleCmd fine = new ArticleCmd("1", "A1", "1", "Frites", 1, 12, 0.3, "Snack", 5);
+            fine.SetHISTORY_ArticleCmd(new HISTORY_ArticleCmd("1", DateTime.Today));
+            fine.HISTORY_ArticleCmd.SetnombreStock(8.7);
+            Assert.Equal(3, fine.CalculateACommanderForStockV3(0));
         }
 
         [Fact]
@@ -167,6 +184,12 @@ namespace Common.Tests
             Assert.Empty(history.GetDLCDateQTE());
             Assert.Equal("", history.UpdateDLCDate(DateTime.Today, 0, "unknown"));
             Assert.Empty(history.GetDLCDateQTE());
+
+            history.SetnombreStock(0.8);
+            history.UpdateDLCDate(DateTime.Today, 0.7, "");
+            history.UpdateDLCDate(DateTime.Today.AddDays(1), 0.1, "");
+            Assert.True(article.isDLCStockComplete());
+            Assert.True(article.isDLCStockCompleteOrHigher());
         }
 
         [Fact]
