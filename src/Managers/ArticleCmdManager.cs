@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using Common.Resources.Common;
 using Common.Resources.Objects;
@@ -13,12 +14,12 @@ namespace Common.Resources.Managers
     {
 
         /// <summary>
-        /// Doubles single quotes so a value can sit inside a '...' SQL literal; null passes through
-        /// unchanged and concatenates as an empty string.
+        /// Doubles backslashes and single quotes so a value can sit inside a '...' SQL literal; null
+        /// passes through unchanged and concatenates as an empty string.
         /// </summary>
         private static string EscapeSqlValue(string value)
         {
-            return value == null ? null : value.Replace("'", "''");
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "''");
         }
 
         public static string GetArticleLibelleForID(String ID)
@@ -369,16 +370,15 @@ namespace Common.Resources.Managers
             {
                 return null;
             }
-            // The '.' to ',' replacement assumes a culture with a comma decimal separator. Under a
-            // '.' culture, "1.5" becomes "1,5" and parses as 15.
+            // The stored decimals come with a '.', and are read as such whatever the culture.
             ArticleCmd  theObject = new ArticleCmd(
             hayStack.Split('|')[0],
             hayStack.Split('|')[1],
             hayStack.Split('|')[2],
             hayStack.Split('|')[3],
             int.Parse(hayStack.Split('|')[4]),
-            double.Parse(hayStack.Split('|')[5].Replace('.', ',')),
-            double.Parse(hayStack.Split('|')[6].Replace('.', ',')),
+            double.Parse(hayStack.Split('|')[5], CultureInfo.InvariantCulture),
+            double.Parse(hayStack.Split('|')[6], CultureInfo.InvariantCulture),
             hayStack.Split('|')[7],
             int.Parse(hayStack.Split('|')[8])
        
@@ -391,7 +391,7 @@ namespace Common.Resources.Managers
             if (hayStack.Split('|')[9] != null && hayStack.Split('|')[9] != "")
             {
 
-                PRIX_ACHAT = double.Parse(hayStack.Split('|')[9].Replace('.', ','));
+                PRIX_ACHAT = double.Parse(hayStack.Split('|')[9], CultureInfo.InvariantCulture);
 
             }
             theObject.setPrix(PRIX_ACHAT);
@@ -430,8 +430,8 @@ namespace Common.Resources.Managers
             hayStack.Split('|')[2],
             hayStack.Split('|')[3],
             int.Parse(hayStack.Split('|')[4]),
-            double.Parse(hayStack.Split('|')[5].Replace('.', ',')),
-            double.Parse(hayStack.Split('|')[6].Replace('.', ',')),
+            double.Parse(hayStack.Split('|')[5], CultureInfo.InvariantCulture),
+            double.Parse(hayStack.Split('|')[6], CultureInfo.InvariantCulture),
             hayStack.Split('|')[7],
             int.Parse(hayStack.Split('|')[8])
             ));
@@ -630,7 +630,7 @@ namespace Common.Resources.Managers
                 return 0;
             }
 
-            return Double.Parse(stockDB.Replace('.', ','));
+            return Double.Parse(stockDB, CultureInfo.InvariantCulture);
 
 
         }

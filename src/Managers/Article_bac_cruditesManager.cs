@@ -10,16 +10,11 @@ namespace Common.Resources.Managers
     public static class Article_bac_cruditesManager
     {
 
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         public static string GetLibelleArticle_Bac_CruditesForBarCodeAndPOS(string barCode, string DBIDPos)
         {
             return SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT Article_bac_crudites.Libelle " +
                 " from Article_bac_crudites " +
-                " WHERE  Article_bac_crudites.CodeBarre='" + EscapeSqlValue(barCode) + "' AND IDMainPos='" + EscapeSqlValue(DBIDPos) + "'  ;");
+                " WHERE  Article_bac_crudites.CodeBarre=? AND IDMainPos=?  ;", barCode, DBIDPos);
         }
 
         /// <summary>
@@ -29,7 +24,7 @@ namespace Common.Resources.Managers
         {
             return SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT Article_bac_crudites.Libelle " +
                 " from Article_bac_crudites " +
-                " WHERE  Article_bac_crudites.CodeBarre='" + EscapeSqlValue(barCode) + "'  ;");
+                " WHERE  Article_bac_crudites.CodeBarre=?  ;", barCode);
         }
 
         /// <summary>
@@ -41,7 +36,7 @@ namespace Common.Resources.Managers
             string ret =
                 SQLQuery.FnExecSelectQuery("SELECT ID, Libelle, DLC, IDMainPos" +
                 " FROM Article_bac_crudites " +
-                " WHERE Article_bac_crudites.CodeBarre='" + EscapeSqlValue(barCode) + "' AND IDMainPos='" + EscapeSqlValue(DBIDPos) + "'  ;");
+                " WHERE Article_bac_crudites.CodeBarre=? AND IDMainPos=?  ;", barCode, DBIDPos);
 
             if (ret == "")
             {
@@ -55,7 +50,7 @@ namespace Common.Resources.Managers
                 ret.Split('|')[1],
                 barCode,
                 int.Parse(ret.Split('|')[2]),
-                ret.Split('|')[3]);
+                ret.Split(';')[0].Split('|')[3]);
         }
 
        
@@ -74,8 +69,8 @@ namespace Common.Resources.Managers
                 
                 "WHERE " +
                 "Active='1' AND " +
-                "IDMainPos='" + EscapeSqlValue(DBIDPos) + "' " +
-                "ORDER BY Libelle  ; ");
+                "IDMainPos=? " +
+                "ORDER BY Libelle  ; ", DBIDPos);
 
         }
 

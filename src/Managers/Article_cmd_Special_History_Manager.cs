@@ -11,11 +11,12 @@ namespace Common.Resources.Managers
     public static class Article_cmd_Special_History_Manager
     {
         /// <summary>
-        /// Takes any object, written as text with a '.' decimal whatever the culture.
+        /// Takes any object, written as text with a '.' decimal whatever the culture, with its
+        /// backslashes and single quotes doubled.
         /// </summary>
         private static string EscapeSqlValue(object value)
         {
-            return value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture).Replace("'", "''");
+            return value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture).Replace("\\", "\\\\").Replace("'", "''");
         }
 
         public static Boolean AddQTEToDB(Article_cmd_Special_History a_cmd_Special)

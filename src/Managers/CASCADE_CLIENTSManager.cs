@@ -52,7 +52,7 @@ namespace Common.Resources.Managers
         /// </summary>
         public static String GetClientForNomClient(string posNameReceveur)
         {
-            String ret =SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT ID FROM CASCADE_CLIENTS WHERE CASCADE_CLIENTS.NomClient='" + (posNameReceveur == null ? null : posNameReceveur.Replace("'", "''")) + "';");
+            String ret =SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT ID FROM CASCADE_CLIENTS WHERE CASCADE_CLIENTS.NomClient=?;", posNameReceveur);
 
             if(ret== "")
             {

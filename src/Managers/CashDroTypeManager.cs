@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using Common.Resources.Common;
 using Common.Resources.Objects;
@@ -26,9 +27,8 @@ namespace Common.Resources.Managers
 
             for (int i = 0; i < nbrSauces; i++)
             {
-                // Swaps dots for commas so a value such as "0.50" parses under a culture that uses
-                // a comma as the decimal separator.
-                cashDroTypeListing.Add(new CashDroType(listing.Split(';')[i].Split('|')[0], listing.Split(';')[i].Split('|')[1], Double.Parse(listing.Split(';')[i].Split('|')[2].Replace('.', ','))));
+                // A value such as "0.50" is read with its '.' decimal whatever the culture.
+                cashDroTypeListing.Add(new CashDroType(listing.Split(';')[i].Split('|')[0], listing.Split(';')[i].Split('|')[1], Double.Parse(listing.Split(';')[i].Split('|')[2], CultureInfo.InvariantCulture)));
 
             }
             return cashDroTypeListing;

@@ -2,6 +2,7 @@ using Common.Resources.Common;
 using Common.Resources.Managers;
 using Common.Resources.Objects;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 
 namespace Common.Resources.Managers
@@ -10,9 +11,9 @@ namespace Common.Resources.Managers
     {
         public static void ResetHoursForWeekAndEmp(DateTime YYYYMMDD, Employee emp)
         {
-            // Deletes slots that start after midnight of the given day and stop before midnight
-            // seven days later, so a slot starting exactly at 00:00:00 of that day is kept.
-            SQLQuery.FnExecDeleteQuery("DELETE FROM `EZH_Planning_Horaire` WHERE `EZH_Planning_Horaire`.`DateTimeStart` > '" + YYYYMMDD.ToString("yyyy-MM-dd 00:00:00") + "' AND `EZH_Planning_Horaire`.`DateTimeStop` <'" + YYYYMMDD.AddDays(7).ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ");
+            // Deletes slots that start from midnight of the given day and stop before midnight
+            // seven days later.
+            SQLQuery.FnExecDeleteQuery("DELETE FROM `EZH_Planning_Horaire` WHERE `EZH_Planning_Horaire`.`DateTimeStart` >= '" + YYYYMMDD.ToString("yyyy-MM-dd 00:00:00") + "' AND `EZH_Planning_Horaire`.`DateTimeStop` <'" + YYYYMMDD.AddDays(7).ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ");
         }
 
         public static void ResetHoursForPeriodAndPOS(DateTime YYYYMMDDSta, DateTime YYYYMMDDSto, int IDMainPOS)
@@ -29,17 +30,20 @@ namespace Common.Resources.Managers
 
         public static void ResetHoursForDayAndPOS(DateTime YYYYMMDD, int IDMainPOS)
         {
-            // Strict comparisons leave slots starting exactly at midnight or ending exactly at
-            // 23:59:59 in place.
-            SQLQuery.FnExecDeleteQuery("DELETE FROM `EZH_Planning_Horaire` WHERE `EZH_Planning_Horaire`.`DateTimeStart` > '" + YYYYMMDD.ToString("yyyy-MM-dd 00:00:00") + "' AND `EZH_Planning_Horaire`.`DateTimeStop` <'" + YYYYMMDD.ToString("yyyy-MM-dd 23:59:59") + "' AND IDMainPOS='" + IDMainPOS.ToString() + "' ; ");
+            // The whole day, from 00:00:00 to 23:59:59 inclusive.
+            SQLQuery.FnExecDeleteQuery("DELETE FROM `EZH_Planning_Horaire` WHERE `EZH_Planning_Horaire`.`DateTimeStart` >= '" + YYYYMMDD.ToString("yyyy-MM-dd 00:00:00") + "' AND `EZH_Planning_Horaire`.`DateTimeStop` <='" + YYYYMMDD.ToString("yyyy-MM-dd 23:59:59") + "' AND IDMainPOS='" + IDMainPOS.ToString() + "' ; ");
         }
 
         /// <summary>
         /// Builds one multi-row INSERT so the whole list goes in a single statement; the result is
-        /// whatever the insert call reports.
+        /// whatever the insert call reports, and true for an empty list, which has nothing to insert.
         /// </summary>
         public static bool InsertListPlanningInDB(List<EZH_Planning_Horaire> listPlanningHoraireEmp)
         {
+            if (listPlanningHoraireEmp.Count == 0)
+            {
+                return true;
+            }
             // ID is sent as NULL so the database assigns it.
             string sql = "INSERT INTO `EZH_Planning_Horaire` (`ID`, `DateTimeStart`, `DateTimeStop`, `PlageHoraire`, `DBIDEmp`, `IDMainPOS`, `HoursWorked` , `HSHHours` ) VALUES ";
             foreach (EZH_Planning_Horaire ezh_Planning_Horaire in listPlanningHoraireEmp)
@@ -47,8 +51,7 @@ namespace Common.Resources.Managers
                 // HSHHours is stored as 1 or 0 through myBoolParser.
                 sql = sql + " (NULL, '" + ezh_Planning_Horaire.GetDateTimeStartForDBSQL() + "', '" + ezh_Planning_Horaire.GetDateTimeStopForDBSQL() + "' , '" + ezh_Planning_Horaire.PlageHoraire.ToString() + "', '" + EscapeSqlValue(ezh_Planning_Horaire.DBIDEmp) + "', '" + ezh_Planning_Horaire.IDMainPOS.ToString() + "', '" + ezh_Planning_Horaire.GetHoursWorkedForDBSQL() + "'  , '" + myBoolParser.Parse(ezh_Planning_Horaire.HSHHours).ToString() + "'   ) ,";
             }
-            // Removes the trailing comma left by the last row. With an empty list only "VALUES"
-            // remains and the statement is incomplete.
+            // Removes the trailing comma left by the last row.
             sql = sql.TrimEnd(new char[]{','});
             sql += " ;";
             return SQLQuery.FnExecInsertQuery(sql);
@@ -102,13 +105,13 @@ namespace Common.Resources.Managers
             EZH_Planning_Horaire_Manager.listPlanningHoraire.Clear();
             // Only slots whose DBIDEmp matches an Employee.ID are returned, and each carries that
             // employee's current Rate in column 8.
-            string text = SQLQuery.FnExecSelectQuery("SELECT EZH_Planning_Horaire.ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , EZH_Planning_Horaire.IDMainPOS, HoursWorked,HSHHours , Employee.Rate FROM EZH_Planning_Horaire, Employee WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:01") + "' AND Employee.ID=EZH_Planning_Horaire.DBIDEmp ;  ");
+            string text = SQLQuery.FnExecSelectQuery("SELECT EZH_Planning_Horaire.ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , EZH_Planning_Horaire.IDMainPOS, HoursWorked,HSHHours , Employee.Rate FROM EZH_Planning_Horaire, Employee WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' AND Employee.ID=EZH_Planning_Horaire.DBIDEmp ;  ");
             string b = ";";
             int num = (text.Length - text.Replace(b, "").Length) / b.Length;
             for (int i = 0; i < num; i++)
             {
                 EZH_Planning_Horaire ezh_Planning_Horaire = new EZH_Planning_Horaire(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[0], text.Split(new char[]{';'})[i].Split(new char[]{'|'})[1], TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[2]), TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[3]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[4]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[5]), text.Split(new char[]{';'})[i].Split(new char[]{'|'})[6], myBoolParser.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[7]));
-                ezh_Planning_Horaire.rate = float.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[8].Replace(".", ","));
+                ezh_Planning_Horaire.rate = float.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[8], CultureInfo.InvariantCulture);
                 EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(ezh_Planning_Horaire);
             }
             return EZH_Planning_Horaire_Manager.listPlanningHoraire;
@@ -117,8 +120,7 @@ namespace Common.Resources.Managers
         public static List<EZH_Planning_Horaire> GetListPlanningHoraireForDaysPeriod(DateTime from, DateTime to)
         {
             EZH_Planning_Horaire_Manager.listPlanningHoraire.Clear();
-            // Starting at 00:00:01 excludes slots that begin exactly at midnight of the from date.
-            string text = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked,HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:01") + "' ");
+            string text = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked,HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' ");
             string b = ";";
             int num = (text.Length - text.Replace(b, "").Length) / b.Length;
             for (int i = 0; i < num; i++)
@@ -138,7 +140,7 @@ namespace Common.Resources.Managers
         {
             EZH_Planning_Horaire_Manager.listPlanningHoraire.Clear();
             // Rows come back ordered by start time.
-            string text = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked,HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:01") + "' AND IDMainPOS='" + IDMainPOS.ToString() + "' ORDER BY DateTimeStart ; ");
+            string text = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked,HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' AND IDMainPOS='" + IDMainPOS.ToString() + "' ORDER BY DateTimeStart ; ");
             string b = ";";
             int num = (text.Length - text.Replace(b, "").Length) / b.Length;
             for (int i = 0; i < num; i++)
@@ -150,14 +152,14 @@ namespace Common.Resources.Managers
 
         public static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployee(DateTime from, DateTime to, Employee emp)
         {
-            // The '.' is replaced by ',' so the sum parses under a comma-decimal culture.
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ").Replace(".", ",");
+            // The sum comes with a '.' decimal and is read as such whatever the culture.
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ");
             // SUM over no rows yields an empty result, which is reported as 0.
             if (text == "")
             {
                 return 0f;
             }
-            return float.Parse(text);
+            return float.Parse(text, CultureInfo.InvariantCulture);
         }
 
         internal static void ResetHours()
@@ -167,33 +169,33 @@ namespace Common.Resources.Managers
 
         internal static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(DateTime dateStart, DateTime dateStop, Employee employe, int POS)
         {
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:01") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ");
             if (text == "")
             {
                 return 0f;
             }
-            return float.Parse(text);
+            return float.Parse(text, CultureInfo.InvariantCulture);
         }
 
         internal static float GetTotalHoursHSHWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(DateTime dateStart, DateTime dateStop, Employee employe, int POS)
         {
             // Only slots flagged HSHHours='1' are summed.
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE HSHHours='1' AND    DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:01") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE HSHHours='1' AND    DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ");
             if (text == "")
             {
                 return 0f;
             }
-            return float.Parse(text);
+            return float.Parse(text, CultureInfo.InvariantCulture);
         }
 
         internal static float GetTotalHoursWorkedForDaysPeriodInclusiveAndPOS(DateTime dateStart, DateTime dateStop, int POS)
         {
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd") + "'  AND IDMainPOS='" + POS.ToString() + "' ; ").Replace(".", ",");
+            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd") + "'  AND IDMainPOS='" + POS.ToString() + "' ; ");
             if (text == "")
             {
                 return 0f;
             }
-            return float.Parse(text);
+            return float.Parse(text, CultureInfo.InvariantCulture);
         }
 
         private static string EscapeSqlValue(object value)

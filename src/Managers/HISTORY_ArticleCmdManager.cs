@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Common.Resources.Common;
 using Common.Resources.Objects;
 
@@ -20,9 +21,9 @@ namespace Common.Resources.Managers
             string[] fields = row.Substring(0, row.Length - 1).Split(new char[] { '|' }, 5);
             HISTORY_ArticleCmd history = new HISTORY_ArticleCmd(IDArticleCmd, day);
             history.SetID(fields[0]);
-            history.SetnombreStock(double.Parse(fields[1].Replace('.', ',')));
-            history.SetAcommander(double.Parse(fields[2].Replace('.', ',')));
-            history.SetQTEACommanderForPromo(double.Parse(fields[3].Replace('.', ',')));
+            history.SetnombreStock(double.Parse(fields[1], CultureInfo.InvariantCulture));
+            history.SetAcommander(double.Parse(fields[2], CultureInfo.InvariantCulture));
+            history.SetQTEACommanderForPromo(double.Parse(fields[3], CultureInfo.InvariantCulture));
             history.setCommentaireCmdNotOK(fields[4]);
             return history;
         }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Collections.Generic;
 using Common.Resources.Common;
 using Common.Resources.Objects;
@@ -18,7 +19,7 @@ namespace Common.Resources.Managers
                 if (row != "")
                 {
                     string[] fields = row.Split('|');
-                    list.Add(new HISTORY_ArticleCmd_DLC(fields[0], double.Parse(fields[1].Replace('.', ',')), TranslateDate.TranslateStringToDateTime(fields[2])));
+                    list.Add(new HISTORY_ArticleCmd_DLC(fields[0], double.Parse(fields[1], CultureInfo.InvariantCulture), TranslateDate.TranslateStringToDateTime(fields[2])));
                 }
             }
             return list;

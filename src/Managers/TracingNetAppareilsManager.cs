@@ -10,11 +10,6 @@ namespace Common.Resources.Managers
     public static class TracingNetAppareilsManager
     {
 
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// Scoped to one outlet. The same barcode can exist in several outlets.
         /// </summary>
@@ -22,7 +17,7 @@ namespace Common.Resources.Managers
         {
             return SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT TracingNetAppareils.NomAppareil " +
                 " from TracingNetAppareils " +
-                " WHERE  TracingNetAppareils.CodeBarre='" + EscapeSqlValue(barCode) + "' AND IDMainPOS='" + EscapeSqlValue(DBIDPos) + "'  ;");
+                " WHERE  TracingNetAppareils.CodeBarre=? AND IDMainPOS=?  ;", barCode, DBIDPos);
         }
 
         /// <summary>
@@ -33,7 +28,7 @@ namespace Common.Resources.Managers
         {
             return SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT TracingNetAppareils.NomAppareil " +
                 " from TracingNetAppareils " +
-                " WHERE  TracingNetAppareils.CodeBarre='" + EscapeSqlValue(barCode) + "'  ;");
+                " WHERE  TracingNetAppareils.CodeBarre=?  ;", barCode);
         }
 
         /// <summary>
@@ -44,7 +39,7 @@ namespace Common.Resources.Managers
             string ret = 
                 SQLQuery.FnExecSelectQuery("SELECT ID, NomAppareil, FreqNett, IDMainPOS" +
                 " FROM TracingNetAppareils " +
-                " WHERE TracingNetAppareils.CodeBarre='" + EscapeSqlValue(barCode) + "' AND IDMainPOS='" + EscapeSqlValue(DBIDPos) + "'  ;");
+                " WHERE TracingNetAppareils.CodeBarre=? AND IDMainPOS=?  ;", barCode, DBIDPos);
 
             if(ret == "")
             {
@@ -58,7 +53,7 @@ namespace Common.Resources.Managers
                 ret.Split('|')[1],
                 barCode,
                 int.Parse(ret.Split('|')[2]),
-                ret.Split('|')[3]);
+                ret.Split(';')[0].Split('|')[3]);
         }
 
        
@@ -77,8 +72,8 @@ namespace Common.Resources.Managers
                 
                 "WHERE " +
                 "Active='1' AND " +
-                "IDMainPOS='" + EscapeSqlValue(DBIDPos) + "' " +
-                "ORDER BY NomAppareil  ; ");
+                "IDMainPOS=? " +
+                "ORDER BY NomAppareil  ; ", DBIDPos);
 
         }
 

@@ -41,9 +41,9 @@ namespace Common.Resources.Objects
 
 
 
-            sqlRequest = "INSERT INTO `HISTORY_Badging_Employee` (`ID`, `IDEmployee`, `DateCreation`, `TimeCreation`, `IDMainPos`, `IDBadgingPos`, `IDDevice`) VALUES(NULL, '" + employee.getDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "', '" + TimeCreation.ToString("HH:mm:00") + "', '" + employee.getMainPos() + "', '" + IDBadgingPos + "', '" + IDDevice + "');";
+            sqlRequest = "INSERT INTO `HISTORY_Badging_Employee` (`ID`, `IDEmployee`, `DateCreation`, `TimeCreation`, `IDMainPos`, `IDBadgingPos`, `IDDevice`) VALUES(NULL, ?, ?, ?, ?, ?, ?);";
 
-            return SQLQuery.FnExecInsertQuery(sqlRequest);
+            return SQLQuery.FnExecInsertQuery(sqlRequest, employee.getDBID(), DateCreation.ToString("yyyy-MM-dd"), TimeCreation.ToString("HH:mm:00"), employee.getMainPos(), IDBadgingPos, IDDevice);
 
         }
 

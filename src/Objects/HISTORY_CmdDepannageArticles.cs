@@ -58,15 +58,6 @@ namespace Common.Resources.Objects
             return article_Cmd.GetLibelle() + " : " + QTE;
         }
 
-        /// <summary>
-        /// Doubles single quotes so text fits inside a quoted SQL literal. A null value is written
-        /// as an empty string.
-        /// </summary>
-        private static String EscapeSql(String value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /* used for local history */
         public Boolean FnSaveToDB()
         {
@@ -97,13 +88,13 @@ namespace Common.Resources.Objects
                 comment = comment + " " + this.Comment;
                 // Returns straight away, so the merge path never reaches the insert and leaves ID
                 // unchanged.
-                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_CmdDepannageArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = '" + EscapeSql(comment) + "'  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'   AND HISTORY_CmdDepannageArticles.MailSentToFourn='0'  ; ");
+                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_CmdDepannageArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = ?  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'   AND HISTORY_CmdDepannageArticles.MailSentToFourn='0'  ; ", comment);
             }
 
 
 
             int retValue = SQLQuery.FnExecInsertQueryREturnID("INSERT INTO `HISTORY_CmdDepannageArticles` (`ID`, `IDArticleCmd`,   `DateCreation`,   `QTE`,   `IDPOS`, `IDDevice`, `Comment`) "
-    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','"  + QTE + "' , '" + EscapeSql(IDMainPos) + "', '" + EscapeSql(IDDevice) + "', '" + EscapeSql(Comment) + "');");
+    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','"  + QTE + "' , ?, ?, ?);", IDMainPos, IDDevice, Comment);
 
             // -1 from the insert helper means failure. ID is left unchanged in that case.
             if (retValue == -1) { return false; }

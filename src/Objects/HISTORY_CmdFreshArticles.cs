@@ -58,15 +58,6 @@ namespace Common.Resources.Objects
             return article_Cmd.GetLibelle() + " : " + QTE;
         }
 
-        /// <summary>
-        /// Doubles single quotes so text can sit inside a quoted SQL literal, for example O'Brien
-        /// becomes O''Brien. A null value is written as an empty string.
-        /// </summary>
-        private static String EscapeSql(String value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /* used for local history */
         public Boolean FnSaveToDB()
         {
@@ -99,13 +90,13 @@ namespace Common.Resources.Objects
                 comment = comment + " " + this.Comment;
                 // The update has the same MailSentToFourn='0' filter as the count. A row whose
                 // mail has gone out is left alone, and a new row is inserted instead.
-                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_CmdFreshArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = '" + EscapeSql(comment) + "'  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'   AND HISTORY_CmdFreshArticles.MailSentToFourn='0'  ; ");
+                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_CmdFreshArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = ?  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'   AND HISTORY_CmdFreshArticles.MailSentToFourn='0'  ; ", comment);
             }
 
 
 
             int retValue = SQLQuery.FnExecInsertQueryREturnID("INSERT INTO `HISTORY_CmdFreshArticles` (`ID`, `IDArticleCmd`,   `DateCreation`,   `QTE`,   `IDPOS`, `IDDevice`, `Comment`) "
-    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','"  + QTE + "' , '" + EscapeSql(IDMainPos) + "', '" + EscapeSql(IDDevice) + "', '" + EscapeSql(Comment) + "');");
+    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','"  + QTE + "' , ?, ?, ?);", IDMainPos, IDDevice, Comment);
 
             // The insert helper returns -1 on failure. ID is only set once the insert has
             // succeeded.

@@ -41,13 +41,6 @@ namespace Common.Resources.Objects
       
         /* BEGIN : Méthods */
 
-        private static String EscapeSql(String value)
-        {
-            // Doubles single quotes so text fits inside a quoted SQL literal. A null value becomes
-            // an empty string.
-            return value == null ? "" : value.Replace("'", "''");
-        }
-      
         /// <summary>
         /// DateCreation keeps only the date and TimeCreation keeps only the time, so the two
         /// together give the moment of printing. DateSurEtiq is stored as a date only. Each call
@@ -56,7 +49,7 @@ namespace Common.Resources.Objects
         public bool FnSaveToDB()
         {
             return SQLQuery.FnExecInsertQuery("INSERT INTO `HISTORY_Etiquettes_FournisseurDateBC` (`ID`, `IDFournisseur`, `IDEmployee`, `DateCreation`, `TimeCreation`, `NombreEtiquettes`,  `IDMainPos`, `IDDevice`, `DateSurEtiq`) " +
-              "VALUES (NULL, '" + EscapeSql(IDFournisseur) + "', '" + EscapeSql(IDEmployee) + "', '" + DateCreation.ToString("yyyy-MM-dd") + "', '" + TimeCreation.ToString("HH:mm:ss") + "', '" + NombreEtiquettes + "' , '" + EscapeSql(IDMainPos) + "', '" + EscapeSql(IDDevice) + "' , '"+DateSurEtiq.ToString("yyyy-MM-dd")+"'   );");
+              "VALUES (NULL, ?, ?, ?, ?, ?, ?, ?, ?);", IDFournisseur, IDEmployee, DateCreation.ToString("yyyy-MM-dd"), TimeCreation.ToString("HH:mm:ss"), NombreEtiquettes, IDMainPos, IDDevice, DateSurEtiq.ToString("yyyy-MM-dd"));
         }
         
         /* END : Méthods */

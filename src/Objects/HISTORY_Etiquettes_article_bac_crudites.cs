@@ -29,7 +29,7 @@ namespace Common.Resources.Objects
 
         public bool FnSaveToDB()
         {
-            return SQLQuery.FnExecInsertQuery("INSERT INTO `HISTORY_Etiquettes_article_bac_crudites` (`ID`, `IDArticleBacCrudite`, `IDEmployee`, `DateCreation`, `TimeCreation`, `NombreEtiquettes`, `DateLimitDLC`, `IDMainPos`, `IDDevice`) VALUES (NULL, '" + IDArticleBacCrudite + "', '" + IDEmployee + "', '" + DateCreation.ToString("yyyy-MM_dd") + "', '" + TimeCreation.ToString("HH:mm:ss") + "', '" + NombreEtiquettes.ToString() + "', '" + DateLimitDLC.ToString("yyyy-MM-dd") + "', '" + IDMainPos + "', '" + IDDevice + "');");
+            return SQLQuery.FnExecInsertQuery("INSERT INTO `HISTORY_Etiquettes_article_bac_crudites` (`ID`, `IDArticleBacCrudite`, `IDEmployee`, `DateCreation`, `TimeCreation`, `NombreEtiquettes`, `DateLimitDLC`, `IDMainPos`, `IDDevice`) VALUES (NULL, ?, ?, ?, ?, ?, ?, ?, ?);", IDArticleBacCrudite, IDEmployee, DateCreation.ToString("yyyy-MM-dd"), TimeCreation.ToString("HH:mm:ss"), NombreEtiquettes, DateLimitDLC.ToString("yyyy-MM-dd"), IDMainPos, IDDevice);
         }
     }
 }

@@ -63,21 +63,21 @@ namespace Common.Resources.Objects
 
             if (IDTracingRetteLotTemp == null || IDTracingRetteLotTemp == "")
             {
-                IDTracingRetteLotTemp = "NULL";
+                IDTracingRetteLotTemp = null;
             }
 
             if (IDTracingRetteLot2Temp == null || IDTracingRetteLot2Temp == "")
             {
-                IDTracingRetteLot2Temp = "NULL";
+                IDTracingRetteLot2Temp = null;
             }
 
             if (IDTracingRetteLot3Temp == null || IDTracingRetteLot3Temp == "")
             {
-                IDTracingRetteLot3Temp = "NULL";
+                IDTracingRetteLot3Temp = null;
             }
 
 
-            return SQLQuery.FnExecInsertQuery("INSERT INTO `HISTORY_Etiquettes_article_produit_fini` (`ID`, `IDArticleProduitFini`, `IDEmployee`, `DateCreation`, `TimeCreation`, `NombreEtiquettes`, `DateLimitDLC`, `IDMainPos`, `IDDevice`, `IDTracingRetteLot`, `IDTracingRetteLot2`, `IDTracingRetteLot3` ) VALUES (NULL, '" + IDArticleProduitFini + "', '" + IDEmployee + "', '" + DateCreation.ToString("yyyy-MM_dd") + "', '" + TimeCreation.ToString("HH:mm:ss") + "', '" + NombreEtiquettes.ToString() + "', '" + DateLimitDLC.ToString("yyyy-MM-dd") + "', '" + IDMainPos + "', '" + IDDevice + "' , " + IDTracingRetteLotTemp + "   , " + IDTracingRetteLot2Temp + "  , " + IDTracingRetteLot3Temp + "       );");
+            return SQLQuery.FnExecInsertQuery("INSERT INTO `HISTORY_Etiquettes_article_produit_fini` (`ID`, `IDArticleProduitFini`, `IDEmployee`, `DateCreation`, `TimeCreation`, `NombreEtiquettes`, `DateLimitDLC`, `IDMainPos`, `IDDevice`, `IDTracingRetteLot`, `IDTracingRetteLot2`, `IDTracingRetteLot3` ) VALUES (NULL, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?);", IDArticleProduitFini, IDEmployee, DateCreation.ToString("yyyy-MM-dd"), TimeCreation.ToString("HH:mm:ss"), NombreEtiquettes, DateLimitDLC.ToString("yyyy-MM-dd"), IDMainPos, IDDevice, IDTracingRetteLotTemp, IDTracingRetteLot2Temp, IDTracingRetteLot3Temp);
 
         }
     }

@@ -59,14 +59,6 @@ namespace Common.Resources.Objects
             return article_Cmd.GetLibelle() + " : " + QTE;
         }
 
-        /// <summary>
-        /// Doubles single quotes for SQL literals. A null value is written as an empty string.
-        /// </summary>
-        private static String EscapeSql(String value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /* used for local history */
         public Boolean FnSaveToDB()
         {
@@ -96,13 +88,13 @@ namespace Common.Resources.Objects
                 // Appends a space and the new comment to the stored text.
                 comment = comment + " " + this.Comment;
                 // The update path returns here and does not set ID.
-                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_PertesArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = '" + EscapeSql(comment) + "'  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ");
+                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_PertesArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = ?  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ", comment);
             }
 
 
 
             int retValue = SQLQuery.FnExecInsertQueryREturnID("INSERT INTO `HISTORY_PertesArticles` (`ID`, `IDArticleCmd`,   `DateCreation`,   `QTE`,   `IDPOS`, `IDDevice`, `Comment`) "
-    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE + "' , '" + EscapeSql(IDMainPos) + "', '" + EscapeSql(IDDevice) + "', '" + EscapeSql(Comment) + "');");
+    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE + "' , ?, ?, ?);", IDMainPos, IDDevice, Comment);
 
             // The insert helper returns -1 on failure. ID is only set on success.
             if (retValue == -1) { return false; }

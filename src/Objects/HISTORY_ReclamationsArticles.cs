@@ -58,14 +58,6 @@ namespace Common.Resources.Objects
             return article_Cmd.GetLibelle() + " : " + QTE;
         }
 
-        /// <summary>
-        /// Doubles single quotes for SQL literals. A null value becomes an empty string.
-        /// </summary>
-        private static String EscapeSql(String value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /* used for local history */
         public Boolean FnSaveToDB()
         {
@@ -95,13 +87,13 @@ namespace Common.Resources.Objects
                 // Comments accumulate with a space between them.
                 comment = comment + " " + this.Comment;
                 // The update path returns here and leaves ID untouched.
-                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_ReclamationsArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = '" + EscapeSql(comment) + "'  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ");
+                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_ReclamationsArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = ?  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ", comment);
             }
 
 
 
             int retValue = SQLQuery.FnExecInsertQueryREturnID("INSERT INTO `HISTORY_ReclamationsArticles` (`ID`, `IDArticleCmd`,   `DateCreation`,   `QTE`,   `IDPOS`, `IDDevice`, `Comment`) "
-    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE + "' , '" + EscapeSql(IDMainPos) + "', '" + EscapeSql(IDDevice) + "', '" + EscapeSql(Comment) + "');");
+    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE + "' , ?, ?, ?);", IDMainPos, IDDevice, Comment);
 
             // -1 from the insert helper means failure. ID is only set on success.
             if (retValue == -1) { return false; }

@@ -57,14 +57,6 @@ namespace Common.Resources.Objects
             return article_Cmd.GetLibelle() + " : " + QTE;
         }
 
-        /// <summary>
-        /// Doubles single quotes for SQL literals. A null value becomes an empty string.
-        /// </summary>
-        private static String EscapeSql(String value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /* used for local history */
         public Boolean FnSaveToDB()
         {
@@ -94,13 +86,13 @@ namespace Common.Resources.Objects
                 // Appends a space and the new comment to the stored text.
                 comment = comment + " " + this.Comment;
                 // The update path returns early and does not set ID.
-                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_RetoursArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = '" + EscapeSql(comment) + "'  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ");
+                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_RetoursArticles` SET `QTE` = '" + qteToAdd + "', `Comment` = ?  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "' ; ", comment);
             }
 
 
 
             int retValue = SQLQuery.FnExecInsertQueryREturnID("INSERT INTO `HISTORY_RetoursArticles` (`ID`, `IDArticleCmd`,   `DateCreation`,   `QTE`,   `IDPOS`, `IDDevice`, `Comment`) "
-    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE + "' , '" + EscapeSql(IDMainPos) + "', '" + EscapeSql(IDDevice) + "', '" + EscapeSql(Comment) + "');");
+    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE + "' , ?, ?, ?);", IDMainPos, IDDevice, Comment);
 
             // The insert helper returns -1 on failure.
             if (retValue == -1) { return false; }

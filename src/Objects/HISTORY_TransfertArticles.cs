@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Common.Resources.Common;
 using System.IO.Ports;
 
@@ -62,14 +63,6 @@ namespace Common.Resources.Objects
             return article_Cmd.GetLibelle() + " : " + QTE;
         }
 
-        /// <summary>
-        /// Doubles single quotes for SQL literals. A null value becomes an empty string.
-        /// </summary>
-        private static String EscapeSql(String value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /* used for local history */
         public Boolean FnSaveToDB()
         {
@@ -86,21 +79,20 @@ namespace Common.Resources.Objects
 
             if (SQLQuery.FnExecSelectCount("SELECT COUNT(*) FROM HISTORY_TransfertArticles WHERE " +
                 "DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND "
-                + "IDArticleCmd = '" + article_Cmd.GetDBID() + "' AND IDPOSTarget='" + EscapeSql(IDMainPosTarget) + "' ; ") > 0)
+                + "IDArticleCmd = '" + article_Cmd.GetDBID() + "' AND IDPOSTarget=? ; ", IDMainPosTarget) > 0)
             {
-                // The stored QTE comes back with a dot as the decimal mark. It is switched to a
-                // comma before double.Parse, for example "2.5" becomes "2,5", which only parses as
-                // 2.5 under a comma-decimal culture.
+                // The stored QTE comes back with a dot as the decimal mark, for example "2.5", and
+                // is read as such whatever the culture.
                 double qteToAdd = double.Parse(SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT QTE FROM HISTORY_TransfertArticles WHERE DateCreation = '"
-                    + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'  AND IDPOSTarget='" + EscapeSql(IDMainPosTarget) + "' ; ").Replace(".", ","));
+                    + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'  AND IDPOSTarget=? ; ", IDMainPosTarget), CultureInfo.InvariantCulture);
 
                 qteToAdd += QTE;
                 string comment = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT Comment FROM HISTORY_TransfertArticles WHERE DateCreation = '"
-                    + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'  AND IDPOSTarget='" + EscapeSql(IDMainPosTarget) + "' ; ");
+                    + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'  AND IDPOSTarget=? ; ", IDMainPosTarget);
                 comment = comment + " " + this.Comment;
                 // The sum is written back with a dot, for example 2,5 is stored as 2.5, to match
                 // the SQL numeric format.
-                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_TransfertArticles` SET `QTE` = '" + qteToAdd.ToString().Replace(",", ".") + "', `Comment` = '" + EscapeSql(comment) + "'  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'  AND IDPOSTarget='" + EscapeSql(IDMainPosTarget) + "' ; ");
+                return SQLQuery.FnExecUpdateQuery("UPDATE `HISTORY_TransfertArticles` SET `QTE` = '" + qteToAdd.ToString().Replace(",", ".") + "', `Comment` = ?  WHERE  DateCreation = '" + DateCreation.ToString("yyyy-MM-dd") + "' AND IDArticleCmd = '" + article_Cmd.GetDBID() + "'  AND IDPOSTarget=? ; ", comment, IDMainPosTarget);
             }
 
 
@@ -108,7 +100,7 @@ namespace Common.Resources.Objects
             // The insert names the source outlet IDPOSSource, while the other histories use IDPOS.
             // The quantity is converted to a dot decimal as in the update.
             int retValue = SQLQuery.FnExecInsertQueryREturnID("INSERT INTO `HISTORY_TransfertArticles` (`ID`, `IDArticleCmd`,   `DateCreation`,   `QTE`,   `IDPOSSource`, `IDDevice`, `Comment`, `IDPOSTarget`) "
-    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE.ToString().Replace(",", ".") + "' , '" + EscapeSql(IDMainPos) + "', '" + EscapeSql(IDDevice) + "', '" + EscapeSql(Comment) + "', '" + EscapeSql(IDMainPosTarget) + "');");
+    + "VALUES(NULL, '" + article_Cmd.GetDBID() + "', '" + DateCreation.ToString("yyyy-MM-dd") + "','" + QTE.ToString().Replace(",", ".") + "' , ?, ?, ?, ?);", IDMainPos, IDDevice, Comment, IDMainPosTarget);
 
             if (retValue == -1) { return false; }
             this.ID = retValue;

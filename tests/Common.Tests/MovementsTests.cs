@@ -24,8 +24,8 @@ namespace Common.Tests
         private static void AssertMerged(string table, Func<int, string, bool> save)
         {
             Assert.True(save(2, "abîmé"));
-            Assert.True(save(3, "l'huile"));
-            Assert.Equal("1|5|abîmé l'huile;", SQLQuery.FnExecSelectQuery("SELECT IDArticleCmd, QTE, Comment FROM " + table));
+            Assert.True(save(3, @"l'huile\friteuse"));
+            Assert.Equal(@"1|5|abîmé l'huile\friteuse;", SQLQuery.FnExecSelectQuery("SELECT IDArticleCmd, QTE, Comment FROM " + table));
         }
 
         [Fact]
@@ -43,8 +43,10 @@ namespace Common.Tests
 
             Assert.True(new HISTORY_TransfertArticles(Frites, "1", today, "tab-1", 2.5, "a", "2").FnSaveToDB());
             Assert.True(new HISTORY_TransfertArticles(Frites, "1", today, "tab-1", 1.5, "b", "2").FnSaveToDB());
-            Assert.True(new HISTORY_TransfertArticles(Frites, "1", today, "tab-1", 0.5, "c", "3").FnSaveToDB());
-            Assert.Equal("1|2|4|a b;1|3|0.5|c;", SQLQuery.FnExecSelectQuery("SELECT IDPOSSource, IDPOSTarget, QTE, Comment FROM HISTORY_TransfertArticles ORDER BY ID"));
+            Assert.True(new HISTORY_TransfertArticles(Frites, "1", today, "tab-1", 0.5, @"frigo\2", "3").FnSaveToDB());
+            // A tablet set to a dot-decimal language adds to the stored 0.5 all the same.
+            TestDb.InCulture("en-US", () => Assert.True(new HISTORY_TransfertArticles(Frites, "1", today, "tab-1", 0.25, "d", "3").FnSaveToDB()));
+            Assert.Equal(@"1|2|4|a b;1|3|0.75|frigo\2 d;", SQLQuery.FnExecSelectQuery("SELECT IDPOSSource, IDPOSTarget, QTE, Comment FROM HISTORY_TransfertArticles ORDER BY ID"));
         }
 
         [Fact]
@@ -74,6 +76,7 @@ namespace Common.Tests
             List<CashDroType> types = CashDroTypeManager.GetCashDroTypeListing();
             Assert.Equal(new[] { "50 cents", "2 €", "Billet 20 €" }, types.ConvertAll(t => t.ToString()));
             Assert.Equal(new[] { 0.5, 2, 20 }, types.ConvertAll(t => t.Valeur));
+            TestDb.InCulture("en-US", () => Assert.Equal(new[] { 0.5, 2, 20 }, CashDroTypeManager.GetCashDroTypeListing().ConvertAll(t => t.Valeur)));
 
             string id = CashDro_History_Manager.GetIdForName("2 €");
             Assert.Equal("1", id);
@@ -103,10 +106,11 @@ namespace Common.Tests
             Assert.Null(CASCADE_CLIENTSManager.GetListActiveClients());
 
             TestDb.Load(new[] { "CASCADE_CLIENTS" },
-                "INSERT INTO CASCADE_CLIENTS (ID, NomClient, Active) VALUES (1, 'Cantine', 1), (2, 'L''Escale', 1), (3, 'Ancien', 0)");
+                "INSERT INTO CASCADE_CLIENTS (ID, NomClient, Active) VALUES (1, 'Cantine', 1), (2, 'L''Escale', 1), (3, 'Ancien', 0), (4, 'Snack\\\\Bar', 0)");
             Assert.Equal(new[] { "Cantine", "L'Escale" }, CASCADE_CLIENTSManager.GetListActiveClients().ConvertAll(c => c.GetNomClient()));
             Assert.Equal("2", CASCADE_CLIENTSManager.GetClientForNomClient("L'Escale"));
             Assert.Null(CASCADE_CLIENTSManager.GetClientForNomClient("L'Escal"));
+            Assert.Equal("4", CASCADE_CLIENTSManager.GetClientForNomClient(@"Snack\Bar"));
             Assert.Equal("Cantine", new CASCADE_CLIENTS("1", "Cantine", "Rue 1", "c@x.be", "081", "BE0").GetNomClient());
         }
 
@@ -117,10 +121,10 @@ namespace Common.Tests
             Employee marie = new Employee("7", "E7", "Marie", "Dupont", "BC7", "1");
 
             Assert.True(new HISTORY_BadgingEmployee(marie, "3", DateTime.Today, new DateTime(2026, 1, 1, 8, 2, 40), "tab-1").FnSaveToDB());
-            Assert.True(new HISTORY_BadgingEmployee(marie, "4", DateTime.Today, new DateTime(2026, 1, 1, 16, 30, 5), "tab-2").FnSaveToDB());
+            Assert.True(new HISTORY_BadgingEmployee(marie, "4", DateTime.Today, new DateTime(2026, 1, 1, 16, 30, 5), "caisse d'entrée").FnSaveToDB());
             Assert.False(new HISTORY_BadgingEmployee(null, "4", DateTime.Today, DateTime.Now, "tab-2").FnSaveToDB());
 
-            Assert.Equal("7|1|3|08:02:00|tab-1;7|1|3|16:30:00|tab-2;",
+            Assert.Equal("7|1|3|08:02:00|tab-1;7|1|3|16:30:00|caisse d'entrée;",
                 SQLQuery.FnExecSelectQuery("SELECT IDEmployee, IDMainPos, IDBadgingPos, TimeCreation, IDDevice FROM HISTORY_Badging_Employee ORDER BY ID"));
         }
     }

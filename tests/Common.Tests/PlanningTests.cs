@@ -62,6 +62,7 @@ namespace Common.Tests
             Assert.Equal(new[] { "2", "2" }, luc.ConvertAll(s => s.DBIDEmp));
 
             Assert.Equal(17.5f, EZH_Planning_Horaire_Manager.GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployee(Monday, Sunday, Marie));
+            TestDb.InCulture("en-US", () => Assert.Equal(17.5f, EZH_Planning_Horaire_Manager.GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployee(Monday, Sunday, Marie)));
             Assert.Equal(13.5f, EZH_Planning_Horaire_Manager.GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(Monday, Sunday, Marie, 1));
             Assert.Equal(5.5f, EZH_Planning_Horaire_Manager.GetTotalHoursHSHWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(Monday, Sunday, Marie, 1));
             Assert.Equal(12.5f, EZH_Planning_Horaire_Manager.GetTotalHoursWorkedForDaysPeriodInclusiveAndPOS(Monday, Sunday, 2));
@@ -87,10 +88,10 @@ namespace Common.Tests
             EZH_Planning_Horaire_Manager.InsertPlanningInDB(Slot("1", 1, 6, 19, 23, "4", false));
             EZH_Planning_Horaire_Manager.InsertPlanningInDB(Slot("1", 1, 6, 22, 25, "3", false));
 
-            // Inclusive periods start after midnight of the first day and end at 23:59:59 of the last.
-            Assert.Single(EZH_Planning_Horaire_Manager.GetListPlanningHoraireForDaysPeriod(Monday, Sunday));
-            Assert.Single(EZH_Planning_Horaire_Manager.GetListPlanningHoraireForDaysPeriodAndPOS(Monday, Sunday, 1));
-            Assert.Equal(4f, EZH_Planning_Horaire_Manager.GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(Monday, Sunday, Marie, 1));
+            // Inclusive periods start at midnight of the first day and end at 23:59:59 of the last.
+            Assert.Equal(2, EZH_Planning_Horaire_Manager.GetListPlanningHoraireForDaysPeriod(Monday, Sunday).Count);
+            Assert.Equal(2, EZH_Planning_Horaire_Manager.GetListPlanningHoraireForDaysPeriodAndPOS(Monday, Sunday, 1).Count);
+            Assert.Equal(8f, EZH_Planning_Horaire_Manager.GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(Monday, Sunday, Marie, 1));
             Assert.Equal(8f, EZH_Planning_Horaire_Manager.GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployee(Monday, Sunday, Marie));
             Assert.Equal(8f, EZH_Planning_Horaire_Manager.GetTotalHoursWorkedForDaysPeriodInclusiveAndPOS(Monday, Sunday, 1));
             // The employee's list ends before midnight of its end date.

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using Common.Resources.Common;
@@ -17,6 +18,23 @@ namespace Common.Tests
         internal static void UseOutletCulture()
         {
             CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("fr-BE");
+        }
+
+        /// <summary>
+        /// Runs the action with another culture, as on a tablet set to another language.
+        /// </summary>
+        internal static void InCulture(string name, Action action)
+        {
+            CultureInfo outlet = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(name);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = outlet;
+            }
         }
 
         /// <summary>
