@@ -8,12 +8,12 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// J14, J15, J16 and J18: sauces, recipes and lots, the outlet of an address, Android helpers.
+    /// Sauces, recipes and lots, the outlet of an address, Android helpers.
     /// </summary>
     public class KitchenTests
     {
         [Fact]
-        public void J14_SaucesToPrepare()
+        public void SaucesToPrepare()
         {
             TestDb.Load(new[] { "SauceLocation", "HISTORY_Sauces", "DeviceMapping" },
                 "INSERT INTO SauceLocation (ID, Location) VALUES ('A', 'Frigo du bas')",
@@ -48,7 +48,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J15_RecipesAndLotTracing()
+        public void RecipesAndLotTracing()
         {
             TestDb.Load(new[] { "TracingRecetteLotArticleFournDate" },
                 "INSERT INTO TracingRecetteLotArticleFournDate (ID, IDTracingRecetteLot, IDArticleCmd, IDTracingFournisseurDate, QTE, IDRecetteArticle) VALUES (21, 5, 10, 9, 1.5, 1), (22, 5, 10, 9, 1, 1), (23, 5, 11, 9, 1, 2)");
@@ -96,7 +96,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J16_OutletFromAnAddress()
+        public void OutletFromAnAddress()
         {
             TestDb.Load(new[] { "POS" },
                 "INSERT INTO POS (ID, LongName, GeoLocation) VALUES (30, 'Snack Circuit', 'stavelot,francorchamps'), (31, 'Snack Vide', ''), (32, 'Snack Fleurus', 'Fleurus')");
@@ -111,7 +111,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J18_AndroidHelpers()
+        public void AndroidHelpers()
         {
             TextWriter console = Console.Out;
             StringWriter shown = new StringWriter();

@@ -8,9 +8,9 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// J5, J6, J7, J8, J17 and J19: labels and printers, label logs, cleaning tracing, bins, the
-    /// Star printer and barcode values. Device tab-1 is at outlet 1, which has a small-label
-    /// printer; tab-2 at outlet 2, which has a big one.
+    /// Labels and printers, label logs, cleaning tracing, bins, the Star printer and barcode
+    /// values. Device tab-1 is at outlet 1, which has a small-label printer; tab-2 at outlet 2,
+    /// which has a big one.
     /// </summary>
     public class LabelsTests
     {
@@ -43,7 +43,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J5_LabelsOnTheOutletsNetworkPrinter()
+        public void LabelsOnTheOutletsNetworkPrinter()
         {
             ArticleCmd frites = new ArticleCmd("1", "A1", "1", "Frites surgelées", 1, 10, 0, "Snack Gare", 5);
             frites.setCodeBarre("5400001");
@@ -103,7 +103,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J6_LogsOfPrintedLabels()
+        public void LogsOfPrintedLabels()
         {
             TestDb.Load(new[] { "HISTORY_Etiquettes_article_bac_crudites", "HISTORY_Etiquettes_FournisseurDateBC", "HISTORY_Etiquettes_article_produit_fini" });
             DateTime today = DateTime.Today;
@@ -133,7 +133,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J7_CleaningTracing()
+        public void CleaningTracing()
         {
             TestDb.Load(new[] { "TracingNetAppareils", "TracingNetHistory" },
                 "INSERT INTO TracingNetAppareils (ID, NomAppareil, CodeBarre, FreqNett, IDMainPOS, Active) VALUES (4, 'Friteuse', 'APP4', 7, 1, 1), (5, 'Hotte', 'APP5', 30, 1, 1), (6, 'Friteuse', 'APP4', 7, 2, 1), (7, 'Ancien frigo', 'APP7', 7, 1, 0)");
@@ -156,7 +156,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J8_RawVegetableBins()
+        public void RawVegetableBins()
         {
             TestDb.Load(new[] { "Article_bac_crudites" },
                 "INSERT INTO Article_bac_crudites (ID, Libelle, CodeBarre, DLC, IDMainPos, Active) VALUES (6, 'Carottes', 'BAC6', 2, 1, 1), (7, 'Céleri', 'BAC7', 3, 1, 1), (8, 'Carottes', 'BAC6', 2, 2, 1), (9, 'Ancien', 'BAC9', 1, 1, 0)");
@@ -173,7 +173,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J17_StarReceiptPrinter()
+        public void StarReceiptPrinter()
         {
             Android.Net.Uri.Builder back = new Android.Net.Uri.Builder();
             back.Scheme("snack");
@@ -193,7 +193,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J19_BarcodeValueIsTheTextsCrc32()
+        public void BarcodeValueIsTheTextsCrc32()
         {
             Assert.Equal("3421780262", GenerateBarCode.getBarCodeCRC32("123456789"));
             int firstPart = unchecked((int)uint.Parse(GenerateBarCode.getBarCodeCRC32("12345")));

@@ -9,8 +9,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// J4, J9, J10, J11 and J13: article movements, cash machine, special purchases, cascade
-    /// clients and badging.
+    /// Article movements, cash machine, special purchases, cascade clients and badging.
     /// </summary>
     public class MovementsTests
     {
@@ -29,7 +28,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J4_MovementsAreMergedPerArticleAndDay()
+        public void MovementsAreMergedPerArticleAndDay()
         {
             TestDb.Load(MovementTables);
             DateTime today = DateTime.Today;
@@ -68,7 +67,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J9_CashMachineDeposits()
+        public void CashMachineDeposits()
         {
             TestDb.Load(new[] { "CashDroType", "CashDro_History" },
                 "INSERT INTO CashDroType (ID, Nom, Valeur) VALUES (1, '2 €', 2), (2, '50 cents', 0.5), (3, 'Billet 20 €', 20)");
@@ -87,7 +86,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J10_SpecialPurchaseTakesItsPrice()
+        public void SpecialPurchaseTakesItsPrice()
         {
             TestDb.Load(new[] { "Article_cmd_Special", "Article_cmd_Special_History" },
                 "INSERT INTO Article_cmd_Special (ID, PRIX_ACHAT) VALUES (1, 4.75), (2, 9)");
@@ -100,7 +99,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J11_CascadeClients()
+        public void CascadeClients()
         {
             TestDb.Load(new[] { "CASCADE_CLIENTS" });
             Assert.Null(CASCADE_CLIENTSManager.GetListActiveClients());
@@ -115,7 +114,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J13_BadgingKeepsTheFirstOutletOfTheDay()
+        public void BadgingKeepsTheFirstOutletOfTheDay()
         {
             TestDb.Load(new[] { "HISTORY_Badging_Employee" });
             Employee marie = new Employee("7", "E7", "Marie", "Dupont", "BC7", "1");

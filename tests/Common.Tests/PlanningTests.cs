@@ -8,7 +8,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// J12: staff planning. Marie works at outlets 1 and 2, Luc at outlet 2, in the week of
+    /// Staff planning. Marie works at outlets 1 and 2, Luc at outlet 2, in the week of
     /// Monday 7 December 2026.
     /// </summary>
     public class PlanningTests
@@ -44,7 +44,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J12_StaffPlanning()
+        public void StaffPlanning()
         {
             LoadWeek();
             Assert.Equal("2026-12-08 18:00:00|2026-12-08 23:00:00|5.50|1;", SQLQuery.FnExecSelectQuery("SELECT DateTimeStart, DateTimeStop, HoursWorked, HSHHours FROM EZH_Planning_Horaire WHERE ID = 2"));

@@ -8,7 +8,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// J1, J2 and J3: stock count and quantity to order, the catalogue, promotions.
+    /// Stock count and quantity to order, the catalogue, promotions.
     /// </summary>
     public class StockTests
     {
@@ -39,7 +39,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J1_DailyStockCountAndQuantityToOrder()
+        public void DailyStockCountAndQuantityToOrder()
         {
             LoadOutlet();
             ArticleCmd article = ArticleCmdManager.GetFirstArticleForPOSWithoutStock("1");
@@ -89,7 +89,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J2_CatalogueOfAnOutlet()
+        public void CatalogueOfAnOutlet()
         {
             LoadOutlet();
 
@@ -118,7 +118,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void J3_PromotionQuantityIsAddedToTheOrder()
+        public void PromotionQuantityIsAddedToTheOrder()
         {
             LoadOutlet();
             PromoProduit menu = new PromoProduit(1, "Menu frites", 1);
