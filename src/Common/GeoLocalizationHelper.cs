@@ -114,20 +114,18 @@ namespace Common.Resources.Common
             }
             // Fallback: each outlet's GeoLocation holds comma-separated keywords tried against the
             // address in ID order, lower-cased as the address is.
-            string text = SQLQuery.FnExecSelectQuery("SELECT ID, GeoLocation FROM POS  ORDER BY ID  ; ");
-            string b = ";";
-            int num = (text.Length - text.Replace(b, "").Length) / b.Length;
-            for (int i = 0; i < num; i++)
+            string listing = SQLQuery.FnExecSelectQuery("SELECT ID, GeoLocation FROM POS  ORDER BY ID  ; ");
+            int amount = (listing.Length - listing.Replace(";", "").Length) / ";".Length;
+            for (int i = 0; i < amount; i++)
             {
-                int id = int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[0]);
+                int id = int.Parse(listing.Split(';')[i].Split('|')[0]);
                 // A comma is appended so the last keyword is counted too, for example "a,b"
                 // becomes "a,b," with 2 keywords.
-                string geoLocation = text.Split(new char[]{';'})[i].Split(new char[]{'|'})[1] + ",";
-                string separator = ",";
-                int count = (geoLocation.Length - geoLocation.Replace(separator, "").Length) / separator.Length;
+                string geoLocation = listing.Split(';')[i].Split('|')[1] + ",";
+                int count = (geoLocation.Length - geoLocation.Replace(",", "").Length) / ",".Length;
                 for (int k = 0; k < count; k++)
                 {
-                    string keyword = geoLocation.Split(new char[]{','})[k].ToLower();
+                    string keyword = geoLocation.Split(',')[k].ToLower();
                     // Empty keywords are skipped because every address contains "".
                     if (keyword != "" && address.Contains(keyword))
                     {

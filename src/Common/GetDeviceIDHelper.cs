@@ -8,13 +8,13 @@ namespace Common.Resources.Common
     { 
         public static string GetDeviceID(ContentResolver myContentResolver)
         {
-            string text = Build.Serial;
+            string deviceID = Build.Serial;
             // Falls back to ANDROID_ID when the serial reports "unknown".
-            if (text == "unknown")
+            if (deviceID == "unknown")
             {
-                text = Settings.Secure.GetString(myContentResolver, Settings.Secure.AndroidId);
+                deviceID = Settings.Secure.GetString(myContentResolver, Settings.Secure.AndroidId);
             }
-            return text;
+            return deviceID;
         }
     }
 }

@@ -52,7 +52,7 @@ namespace Common.Resources.Managers
                 sql = sql + " (NULL, '" + ezh_Planning_Horaire.GetDateTimeStartForDBSQL() + "', '" + ezh_Planning_Horaire.GetDateTimeStopForDBSQL() + "' , '" + ezh_Planning_Horaire.PlageHoraire.ToString() + "', '" + EscapeSqlValue(ezh_Planning_Horaire.DBIDEmp) + "', '" + ezh_Planning_Horaire.IDMainPOS.ToString() + "', '" + ezh_Planning_Horaire.GetHoursWorkedForDBSQL() + "'  , '" + myBoolParser.Parse(ezh_Planning_Horaire.HSHHours).ToString() + "'   ) ,";
             }
             // Removes the trailing comma left by the last row.
-            sql = sql.TrimEnd(new char[]{','});
+            sql = sql.TrimEnd(',');
             sql += " ;";
             return SQLQuery.FnExecInsertQuery(sql);
         }
@@ -86,16 +86,15 @@ namespace Common.Resources.Managers
         public static List<EZH_Planning_Horaire> GetListPlanningHoraireForDaysPeriodAndEmpID(DateTime from, DateTime to, string DBIDEmp)
         {
             EZH_Planning_Horaire_Manager.listPlanningHoraire.Clear();
-            string text = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked, HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<'" + to.ToString("yyyy-MM-dd") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(DBIDEmp) + "' ;");
-            string b = ";";
+            string listing = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked, HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<'" + to.ToString("yyyy-MM-dd") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(DBIDEmp) + "' ;");
             // Counts the ';' row terminators, for example "a|b;c|d;" gives 2 rows. Every row,
             // including the last, is expected to end with ';'.
-            int num = (text.Length - text.Replace(b, "").Length) / b.Length;
-            for (int i = 0; i < num; i++)
+            int amount = (listing.Length - listing.Replace(";", "").Length) / ";".Length;
+            for (int i = 0; i < amount; i++)
             {
                 // Field order must match the SELECT column order: ID, DBIDEmp, start, stop,
                 // PlageHoraire, IDMainPOS, HoursWorked, HSHHours.
-                EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(new EZH_Planning_Horaire(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[0], text.Split(new char[]{';'})[i].Split(new char[]{'|'})[1], TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[2]), TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[3]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[4]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[5]), text.Split(new char[]{';'})[i].Split(new char[]{'|'})[6], myBoolParser.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[7])));
+                EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(new EZH_Planning_Horaire(listing.Split(';')[i].Split('|')[0], listing.Split(';')[i].Split('|')[1], TranslateDate.TranslateStringToDateTime(listing.Split(';')[i].Split('|')[2]), TranslateDate.TranslateStringToDateTime(listing.Split(';')[i].Split('|')[3]), int.Parse(listing.Split(';')[i].Split('|')[4]), int.Parse(listing.Split(';')[i].Split('|')[5]), listing.Split(';')[i].Split('|')[6], myBoolParser.Parse(listing.Split(';')[i].Split('|')[7])));
             }
             return EZH_Planning_Horaire_Manager.listPlanningHoraire;
         }
@@ -105,13 +104,12 @@ namespace Common.Resources.Managers
             EZH_Planning_Horaire_Manager.listPlanningHoraire.Clear();
             // Only slots whose DBIDEmp matches an Employee.ID are returned, and each carries that
             // employee's current Rate in column 8.
-            string text = SQLQuery.FnExecSelectQuery("SELECT EZH_Planning_Horaire.ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , EZH_Planning_Horaire.IDMainPOS, HoursWorked,HSHHours , Employee.Rate FROM EZH_Planning_Horaire, Employee WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' AND Employee.ID=EZH_Planning_Horaire.DBIDEmp ;  ");
-            string b = ";";
-            int num = (text.Length - text.Replace(b, "").Length) / b.Length;
-            for (int i = 0; i < num; i++)
+            string listing = SQLQuery.FnExecSelectQuery("SELECT EZH_Planning_Horaire.ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , EZH_Planning_Horaire.IDMainPOS, HoursWorked,HSHHours , Employee.Rate FROM EZH_Planning_Horaire, Employee WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' AND Employee.ID=EZH_Planning_Horaire.DBIDEmp ;  ");
+            int amount = (listing.Length - listing.Replace(";", "").Length) / ";".Length;
+            for (int i = 0; i < amount; i++)
             {
-                EZH_Planning_Horaire ezh_Planning_Horaire = new EZH_Planning_Horaire(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[0], text.Split(new char[]{';'})[i].Split(new char[]{'|'})[1], TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[2]), TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[3]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[4]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[5]), text.Split(new char[]{';'})[i].Split(new char[]{'|'})[6], myBoolParser.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[7]));
-                ezh_Planning_Horaire.rate = float.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[8], CultureInfo.InvariantCulture);
+                EZH_Planning_Horaire ezh_Planning_Horaire = new EZH_Planning_Horaire(listing.Split(';')[i].Split('|')[0], listing.Split(';')[i].Split('|')[1], TranslateDate.TranslateStringToDateTime(listing.Split(';')[i].Split('|')[2]), TranslateDate.TranslateStringToDateTime(listing.Split(';')[i].Split('|')[3]), int.Parse(listing.Split(';')[i].Split('|')[4]), int.Parse(listing.Split(';')[i].Split('|')[5]), listing.Split(';')[i].Split('|')[6], myBoolParser.Parse(listing.Split(';')[i].Split('|')[7]));
+                ezh_Planning_Horaire.rate = float.Parse(listing.Split(';')[i].Split('|')[8], CultureInfo.InvariantCulture);
                 EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(ezh_Planning_Horaire);
             }
             return EZH_Planning_Horaire_Manager.listPlanningHoraire;
@@ -120,12 +118,11 @@ namespace Common.Resources.Managers
         public static List<EZH_Planning_Horaire> GetListPlanningHoraireForDaysPeriod(DateTime from, DateTime to)
         {
             EZH_Planning_Horaire_Manager.listPlanningHoraire.Clear();
-            string text = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked,HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' ");
-            string b = ";";
-            int num = (text.Length - text.Replace(b, "").Length) / b.Length;
-            for (int i = 0; i < num; i++)
+            string listing = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked,HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' ");
+            int amount = (listing.Length - listing.Replace(";", "").Length) / ";".Length;
+            for (int i = 0; i < amount; i++)
             {
-                EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(new EZH_Planning_Horaire(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[0], text.Split(new char[]{';'})[i].Split(new char[]{'|'})[1], TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[2]), TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[3]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[4]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[5]), text.Split(new char[]{';'})[i].Split(new char[]{'|'})[6], myBoolParser.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[7])));
+                EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(new EZH_Planning_Horaire(listing.Split(';')[i].Split('|')[0], listing.Split(';')[i].Split('|')[1], TranslateDate.TranslateStringToDateTime(listing.Split(';')[i].Split('|')[2]), TranslateDate.TranslateStringToDateTime(listing.Split(';')[i].Split('|')[3]), int.Parse(listing.Split(';')[i].Split('|')[4]), int.Parse(listing.Split(';')[i].Split('|')[5]), listing.Split(';')[i].Split('|')[6], myBoolParser.Parse(listing.Split(';')[i].Split('|')[7])));
             }
             return EZH_Planning_Horaire_Manager.listPlanningHoraire;
         }
@@ -140,12 +137,11 @@ namespace Common.Resources.Managers
         {
             EZH_Planning_Horaire_Manager.listPlanningHoraire.Clear();
             // Rows come back ordered by start time.
-            string text = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked,HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' AND IDMainPOS='" + IDMainPOS.ToString() + "' ORDER BY DateTimeStart ; ");
-            string b = ";";
-            int num = (text.Length - text.Replace(b, "").Length) / b.Length;
-            for (int i = 0; i < num; i++)
+            string listing = SQLQuery.FnExecSelectQuery("SELECT ID, DBIDEmp, DateTimeStart, DateTimeStop, PlageHoraire , IDMainPOS, HoursWorked,HSHHours FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd 00:00:00") + "' AND IDMainPOS='" + IDMainPOS.ToString() + "' ORDER BY DateTimeStart ; ");
+            int amount = (listing.Length - listing.Replace(";", "").Length) / ";".Length;
+            for (int i = 0; i < amount; i++)
             {
-                EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(new EZH_Planning_Horaire(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[0], text.Split(new char[]{';'})[i].Split(new char[]{'|'})[1], TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[2]), TranslateDate.TranslateStringToDateTime(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[3]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[4]), int.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[5]), text.Split(new char[]{';'})[i].Split(new char[]{'|'})[6], myBoolParser.Parse(text.Split(new char[]{';'})[i].Split(new char[]{'|'})[7])));
+                EZH_Planning_Horaire_Manager.listPlanningHoraire.Add(new EZH_Planning_Horaire(listing.Split(';')[i].Split('|')[0], listing.Split(';')[i].Split('|')[1], TranslateDate.TranslateStringToDateTime(listing.Split(';')[i].Split('|')[2]), TranslateDate.TranslateStringToDateTime(listing.Split(';')[i].Split('|')[3]), int.Parse(listing.Split(';')[i].Split('|')[4]), int.Parse(listing.Split(';')[i].Split('|')[5]), listing.Split(';')[i].Split('|')[6], myBoolParser.Parse(listing.Split(';')[i].Split('|')[7])));
             }
             return EZH_Planning_Horaire_Manager.listPlanningHoraire;
         }
@@ -153,13 +149,13 @@ namespace Common.Resources.Managers
         public static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployee(DateTime from, DateTime to, Employee emp)
         {
             // The sum comes with a '.' decimal and is read as such whatever the culture.
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ");
+            string total = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + to.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + from.ToString("yyyy-MM-dd") + "' AND DBIDEmp='" + EscapeSqlValue(emp.getDBID()) + "' ; ");
             // SUM over no rows yields an empty result, which is reported as 0.
-            if (text == "")
+            if (total == "")
             {
                 return 0f;
             }
-            return float.Parse(text, CultureInfo.InvariantCulture);
+            return float.Parse(total, CultureInfo.InvariantCulture);
         }
 
         internal static void ResetHours()
@@ -169,33 +165,33 @@ namespace Common.Resources.Managers
 
         internal static float GetTotalHoursWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(DateTime dateStart, DateTime dateStop, Employee employe, int POS)
         {
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ");
-            if (text == "")
+            string total = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ");
+            if (total == "")
             {
                 return 0f;
             }
-            return float.Parse(text, CultureInfo.InvariantCulture);
+            return float.Parse(total, CultureInfo.InvariantCulture);
         }
 
         internal static float GetTotalHoursHSHWorkedForDaysPeriodInclusiveAndEmployeeAndPOS(DateTime dateStart, DateTime dateStop, Employee employe, int POS)
         {
             // Only slots flagged HSHHours='1' are summed.
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE HSHHours='1' AND    DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ");
-            if (text == "")
+            string total = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE HSHHours='1' AND    DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd 00:00:00") + "' AND DBIDEmp='" + EscapeSqlValue(employe.getDBID()) + "' AND IDMainPOS='" + POS.ToString() + "' ; ");
+            if (total == "")
             {
                 return 0f;
             }
-            return float.Parse(text, CultureInfo.InvariantCulture);
+            return float.Parse(total, CultureInfo.InvariantCulture);
         }
 
         internal static float GetTotalHoursWorkedForDaysPeriodInclusiveAndPOS(DateTime dateStart, DateTime dateStop, int POS)
         {
-            string text = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd") + "'  AND IDMainPOS='" + POS.ToString() + "' ; ");
-            if (text == "")
+            string total = SQLQuery.FnExecSelectQueryOneRecordReturn("SELECT SUM(  HoursWorked ) FROM EZH_Planning_Horaire WHERE DateTimeStop<='" + dateStop.ToString("yyyy-MM-dd 23:59:59") + "' AND DateTimeStart>='" + dateStart.ToString("yyyy-MM-dd") + "'  AND IDMainPOS='" + POS.ToString() + "' ; ");
+            if (total == "")
             {
                 return 0f;
             }
-            return float.Parse(text, CultureInfo.InvariantCulture);
+            return float.Parse(total, CultureInfo.InvariantCulture);
         }
 
         private static string EscapeSqlValue(object value)
