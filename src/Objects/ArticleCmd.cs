@@ -1,3 +1,4 @@
+using Common.Resources.Common;
 using System;
 using System.Drawing.Imaging;
 
@@ -309,7 +310,7 @@ namespace Common.Resources.Objects
                                     "                                    ";
             try
             {
-                global::Common.Resources.Common.SendZPLToPrinter.SendZPLtoPrinter(ZPLString, Resources.Common.DeviceMappingManager.getPrinterHostNamePerPOSAndType(global::Common.Resources.Common.DeviceMappingManager.getPOSIDForDevice(DeviceID), global::Common.Resources.Common.SolConst._SMALL_ETIQ));
+                SendZPLToPrinter.SendZPLtoPrinter(ZPLString, DeviceMappingManager.getPrinterHostNamePerPOSAndType(DeviceMappingManager.getPOSIDForDevice(DeviceID), SolConst._SMALL_ETIQ));
 
             }
             catch (Exception e)

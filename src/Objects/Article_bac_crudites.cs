@@ -125,7 +125,7 @@ namespace Common.Resources.Objects
                                     "                                    ";
             try
             {
-                global::Common.Resources.Common.SendZPLToPrinter.SendZPLtoPrinter(ZPLString,  Resources.Common.DeviceMappingManager.getPrinterHostNamePerPOSAndType( global::Common.Resources.Common.DeviceMappingManager.getPOSIDForDevice(deviceId), global::Common.Resources.Common.SolConst._SMALL_ETIQ));
+                SendZPLToPrinter.SendZPLtoPrinter(ZPLString, DeviceMappingManager.getPrinterHostNamePerPOSAndType(DeviceMappingManager.getPOSIDForDevice(deviceId), SolConst._SMALL_ETIQ));
 
             }
             catch (Exception e)
@@ -191,7 +191,7 @@ namespace Common.Resources.Objects
                             "                                    ";
             try
             {
-                global::Common.Resources.Common.SendZPLToPrinter.SendZPLtoPrinter(ZPLString, Resources.Common.DeviceMappingManager.getPrinterHostNamePerPOSAndType(global::Common.Resources.Common.DeviceMappingManager.getPOSIDForDevice(deviceID), global::Common.Resources.Common.SolConst._SMALL_ETIQ));
+                SendZPLToPrinter.SendZPLtoPrinter(ZPLString, DeviceMappingManager.getPrinterHostNamePerPOSAndType(DeviceMappingManager.getPOSIDForDevice(deviceID), SolConst._SMALL_ETIQ));
 
             }
             catch (Exception e)

@@ -73,7 +73,7 @@ namespace Common.Resources.Objects
                                    "                                    ";
             try
             {
-                global::Common.Resources.Common.SendZPLToPrinter.SendZPLtoPrinter(ZPLString, DeviceMappingManager.getPrinterHostNamePerPOSAndType(Resources.Common.DeviceMappingManager.getPOSIDForDevice(DeviceID), etiqType));
+                SendZPLToPrinter.SendZPLtoPrinter(ZPLString, DeviceMappingManager.getPrinterHostNamePerPOSAndType(DeviceMappingManager.getPOSIDForDevice(DeviceID), etiqType));
 
             }
             catch (Exception e)
@@ -120,7 +120,7 @@ namespace Common.Resources.Objects
                             "                                    ";
             try
             {
-                global::Common.Resources.Common.SendZPLToPrinter.SendZPLtoPrinter(ZPLString, Resources.Common.DeviceMappingManager.getPrinterHostNamePerPOSAndType(global::Common.Resources.Common.DeviceMappingManager.getPOSIDForDevice(DeviceID), global::Common.Resources.Common.SolConst._SMALL_ETIQ));
+                SendZPLToPrinter.SendZPLtoPrinter(ZPLString, DeviceMappingManager.getPrinterHostNamePerPOSAndType(DeviceMappingManager.getPOSIDForDevice(DeviceID), SolConst._SMALL_ETIQ));
 
             }
             catch (Exception e)
