@@ -279,9 +279,9 @@ namespace Common.Resources.Objects
 
         }
 
-        public void CompleteHistory(ArticleCmd articleCmd, string EmpID, DateTime today, DateTime now, int totalStockMove, bool isJustStockControl, bool ckbValidEmp, string commentaire, string deviceID)
+        public void CompleteHistory(ArticleCmd articleCmd, string EmpID, DateTime today, DateTime now, int totalStockMove, bool isJustStockControl, bool ckbValidEmp, string IDMainPos, string deviceID)
         {
-            this.HISTORY_ArticleCmd.CompleteHistory(articleCmd, EmpID, today, now, totalStockMove, isJustStockControl, ckbValidEmp, commentaire, deviceID);
+            this.HISTORY_ArticleCmd.CompleteHistory(articleCmd, EmpID, today, now, totalStockMove, isJustStockControl, ckbValidEmp, IDMainPos, deviceID);
         }
 
         /// <summary>

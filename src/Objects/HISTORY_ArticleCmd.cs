@@ -108,9 +108,9 @@ namespace Common.Resources.Objects
         {
             return this.CommentaireCmdNotOK;
         }
-        internal void setNombreStock(double v)
+        internal void setNombreStock(double nombreStock)
         {
-            this.nombreStock = v;
+            this.nombreStock = nombreStock;
         }
 
         public override string ToString()
@@ -198,7 +198,7 @@ namespace Common.Resources.Objects
             return false;
         }
 
-        internal void CompleteHistory(ArticleCmd articleCmd, string EmpID, DateTime today, DateTime now, int v2, bool v3, bool ckbValidEmp, string IDMainPos, string deviceID)
+        internal void CompleteHistory(ArticleCmd articleCmd, string EmpID, DateTime today, DateTime now, int totalStockMove, bool isJustStockControl, bool ckbValidEmp, string IDMainPos, string deviceID)
         {
             if (this.articleCmd == null)
             {

@@ -127,7 +127,7 @@ namespace Common.Resources.Objects
         /// device's outlet and the print type. Any exception, including from that lookup, gives
         /// false.
         /// </summary>
-        public Boolean PrintBarCode(String tyoePrint, string DeviceID)
+        public Boolean PrintBarCode(String typePrint, string DeviceID)
         {
             // ^CI28 selects UTF-8 so that accented names print correctly. The name is upper-cased
             // before printing.
@@ -149,7 +149,7 @@ namespace Common.Resources.Objects
                                     ";
             try
             {
-                SendZPLToPrinter.SendZPLtoPrinter(Zpl, DeviceMappingManager.getPrinterHostNamePerPOSAndType(DeviceMappingManager.getPOSIDForDevice(DeviceID), tyoePrint));
+                SendZPLToPrinter.SendZPLtoPrinter(Zpl, DeviceMappingManager.getPrinterHostNamePerPOSAndType(DeviceMappingManager.getPOSIDForDevice(DeviceID), typePrint));
             }
             catch (Exception)
             {

@@ -91,9 +91,9 @@ namespace Common.Resources.Objects
             return this.date;
         }
 
-        public void setFournisseurName(string v)
+        public void setFournisseurName(string fournisseurName)
         {
-            this.fournisseurName = v;
+            this.fournisseurName = fournisseurName;
         }
 
         public string getIDFournisseur()

@@ -59,15 +59,15 @@ namespace Common.Resources.Objects
             return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "''");
         }
 
-        internal void SetAppareilName(String v)
+        internal void SetAppareilName(String nomAppareil)
         {
-            this.nomAppareil = v;
+            this.nomAppareil = nomAppareil;
         }
 
-        internal void SetEmployeeName(String v1, String v2)
+        internal void SetEmployeeName(String prenom, String nom)
         {
 
-            this.nomEmploye = v1 + " " + v2;
+            this.nomEmploye = prenom + " " + nom;
           }
 
         public string ToStringWithDays()

@@ -230,9 +230,9 @@ namespace Common.Resources.Objects
             return true;
         }
 
-        public void setRecetteName(string v)
+        public void setRecetteName(string NomRecette)
         {
-            this.NomRecette = v;
+            this.NomRecette = NomRecette;
         }
 
         public string getIDRecette()
