@@ -20,23 +20,23 @@ namespace Common.Resources.Managers
 
 
 
-            String distantDbStockCmd = SQLQuery.FnExecSelectQuery("SELECT CASCADE_CLIENTS.ID, CASCADE_CLIENTS.NomClient  FROM CASCADE_CLIENTS WHERE CASCADE_CLIENTS.Active='1'  ; ");
+            String distantDbClients = SQLQuery.FnExecSelectQuery("SELECT CASCADE_CLIENTS.ID, CASCADE_CLIENTS.NomClient  FROM CASCADE_CLIENTS WHERE CASCADE_CLIENTS.Active='1'  ; ");
 
 
 
-            if (distantDbStockCmd == "")
+            if (distantDbClients == "")
             {
                 return null;
 
             }
 
-            int amountTrash = (distantDbStockCmd.Length - distantDbStockCmd.Replace(";", "").Length) / ";".Length;
+            int amountClients = (distantDbClients.Length - distantDbClients.Replace(";", "").Length) / ";".Length;
 
-            for (int i = 0; i < amountTrash; i++)
+            for (int i = 0; i < amountClients; i++)
             {
                 // Each record is expected as "ID|NomClient". A record with no '|' throws
                 // IndexOutOfRange.
-                returnedData.Add(new CASCADE_CLIENTS(distantDbStockCmd.Split(';')[i].Split('|')[0], distantDbStockCmd.Split(';')[i].Split('|')[1]));
+                returnedData.Add(new CASCADE_CLIENTS(distantDbClients.Split(';')[i].Split('|')[0], distantDbClients.Split(';')[i].Split('|')[1]));
 
 
             }

@@ -22,10 +22,10 @@ namespace Common.Resources.Managers
 
 
             string textToFind = ";";
-            int nbrSauces = ((listing.Length - listing.Replace(textToFind, "").Length) / textToFind.Length);
+            int nbrCashDroTypes = ((listing.Length - listing.Replace(textToFind, "").Length) / textToFind.Length);
             
 
-            for (int i = 0; i < nbrSauces; i++)
+            for (int i = 0; i < nbrCashDroTypes; i++)
             {
                 // A value such as "0.50" is read with its '.' decimal whatever the culture.
                 cashDroTypeListing.Add(new CashDroType(listing.Split(';')[i].Split('|')[0], listing.Split(';')[i].Split('|')[1], Double.Parse(listing.Split(';')[i].Split('|')[2], CultureInfo.InvariantCulture)));
