@@ -362,7 +362,7 @@ namespace Common.Resources.Managers
 
         /// <summary>
         /// Parses one pipe-delimited record. Fields 0 to 8 are required, and 5 and 6 are parsed as
-        /// doubles with '.' turned into ','.
+        /// doubles with a '.' decimal.
         /// </summary>
         public static ArticleCmd GetArticle(String hayStack)
         {
